@@ -1,0 +1,258 @@
+using System.Collections.Generic;
+using UnityEngine;
+using System.Xml.Serialization;
+
+/// <summary>
+/// Enemy kinds by EnemyType: 0 germ, 1 dirt, 2 king germ, 3 king dirt. Only these four get hurt
+/// sounds, points and health.
+/// </summary>
+public class GermsData : BaseEnemy {
+
+	public LevelDataEntry Owner;
+
+	public tk2dSprite Graphics;
+    public tk2dSpriteAnimator Animator;
+	public int EnemyType;
+
+	public GermsData () {
+	}
+
+	/// <summary>
+	/// A Material outside 0..3 gets the sprite but no animator, collider or body.
+	/// </summary>
+	public void Setup(int Material){
+		Graphics = gameObject.AddComponent<tk2dSprite>();
+		Graphics.SetSprite(StartAJGame.Instance.Characters, 0);
+		EnemyType = Material;
+			switch(Material){
+				case 0:
+					tk2dSpriteAnimator.AddComponent(gameObject, StartAJGame.Instance.CharacterAnimations, StartAJGame.Instance.CharacterAnimations.GetClipIdByName("Germ_Idle") );
+					var s = gameObject.AddComponent<CircleCollider2D>();
+					s.radius *= 0.75f;
+					s.center = new Vector2(.2f, -.25f);
+					s.sharedMaterial = StartAJGame.Instance.BlockMaterial;
+					var rb = gameObject.AddComponent<Rigidbody2D>();
+					rb.angularDrag = 0f;
+					rb.drag = 1;
+					rb.mass = 0.5f;
+				break;
+				case 1:
+					tk2dSpriteAnimator.AddComponent(gameObject, StartAJGame.Instance.CharacterAnimations, StartAJGame.Instance.CharacterAnimations.GetClipIdByName("Dirt_Idle") );
+					var s2 = gameObject.AddComponent<CircleCollider2D>();
+					s2.radius *= 0.75f;
+					s2.center = new Vector2(.2f, -.25f);
+					s2.sharedMaterial = StartAJGame.Instance.BlockMaterial;
+					var rb3 = gameObject.AddComponent<Rigidbody2D>();
+					rb3.angularDrag = 0f;
+					rb3.drag = 1;
+					rb3.mass = 0.5f;
+				break;
+				case 2:
+					tk2dSpriteAnimator.AddComponent(gameObject, StartAJGame.Instance.CharacterAnimations, StartAJGame.Instance.CharacterAnimations.GetClipIdByName("KingGerm_Idle") );
+					var s3 = gameObject.AddComponent<CircleCollider2D>();
+					s3.radius *= 0.75f;
+					s3.center = new Vector2(.2f, -.25f);
+					s3.sharedMaterial = StartAJGame.Instance.BlockMaterial;
+					var rb4 = gameObject.AddComponent<Rigidbody2D>();
+					rb4.angularDrag = 0f;
+					rb4.drag = 1;
+					rb4.mass = 0.5f;
+				break;
+				case 3:
+					tk2dSpriteAnimator.AddComponent(gameObject, StartAJGame.Instance.CharacterAnimations, StartAJGame.Instance.CharacterAnimations.GetClipIdByName("KingDirt_Idle") );
+					var s5 = gameObject.AddComponent<CircleCollider2D>();
+					s5.radius *= 0.75f;
+					s5.center = new Vector2(.2f, -.25f);
+					s5.sharedMaterial = StartAJGame.Instance.BlockMaterial;
+					var rb5 = gameObject.AddComponent<Rigidbody2D>();
+					rb5.angularDrag = 0f;
+					rb5.drag = 1;
+					rb5.mass = 0.5f;
+				break;
+			}
+	}
+
+	/// <summary>
+	/// Owner must be set before this object is destroyed, or this throws.
+	/// </summary>
+	void OnDestroy () {
+		Owner.Germs.Remove (this);
+	}
+
+	public override void OnDeath () {
+		var t = transform;
+		// Six death particles spawn before the sound, score and base death logic.
+		for (int i = 0; i < 6; i++) {
+			RuePool.Create(PoolTag.DeathParticle, t);
+		}
+		switch(EnemyType){
+			case 0:
+			AJSound.PlaySound(AJSoundTag.FilthVoice_Hurt04);
+			GamePlayManager.GiveScore(500);
+			break;
+			case 1:
+			AJSound.PlaySound(AJSoundTag.DustVoice_Hurt05);
+			GamePlayManager.GiveScore(500);
+			break;
+			case 2:
+			AJSound.PlaySound(AJSoundTag.FilthKingVoice_Hurt09);
+			GamePlayManager.GiveScore(1500);
+			break;
+			case 3:
+			AJSound.PlaySound(AJSoundTag.DustKing_Hurt03);
+			GamePlayManager.GiveScore(1500);
+			break;
+		}
+		base.OnDeath ();
+	}
+
+	public override void OnEnabled () {
+		switch(EnemyType){
+			case 0:
+			HP = 18f;
+			break;
+			case 1:
+			HP = 18f;
+			break;
+			case 2:
+			HP = 32f;
+			break;
+			case 3:
+			HP = 32f;
+			break;
+		}
+		// Kinds outside 0..3 keep their current HP, which then also becomes MaxHP.
+		MaxHP = HP;
+	}
+
+	public override void OnGermCollision (Collision2D collision) {
+		// Hits during the first tick deal no damage.
+		if (FirstTick) return;
+
+		CollisionInformation Info = collision.gameObject.GetComponent<CollisionInformation>();
+		if(Info != null){
+			// The other object must have a Rigidbody2D. Its mass counts twice: speed 4 and mass 2
+			// give 4*2*2 = 16, plus own speed 1, for a force of 17.
+			if(Info.BODYTYPE != 0){
+				var v = Info.gameObject.GetComponent<Rigidbody2D>();
+				var Momentum = v.velocity.magnitude * v.mass;
+				var MyMomentum = Body.velocity.magnitude;
+				var Force = (Momentum * v.mass) + MyMomentum;
+				CollInfo.DamageReceiver(Force);
+				// The hurt sound plays only for forces above 3; weaker hits still deal damage.
+				if(Force > 3){
+				switch(EnemyType){
+					case 0:
+						GermHurtSounds();
+					break;
+					case 1:
+						DirtHurtSounds();
+					break;
+					case 2:
+						KingGermHurtSounds();
+					break;
+					case 3:
+						KingDirtHurtSounds();
+					break;
+				}
+				}
+			}else {
+				// A BODYTYPE 0 body always deals a flat 100, more than the 18 or 32 HP set in
+				// OnEnabled.
+				CollInfo.DamageReceiver(100);
+				switch(EnemyType){
+					case 0:
+						GermHurtSounds();
+					break;
+					case 1:
+						DirtHurtSounds();
+					break;
+					case 2:
+						KingGermHurtSounds();
+					break;
+					case 3:
+						KingDirtHurtSounds();
+					break;
+				}
+			}
+		} else {
+			// Hitting something without CollisionInformation deals own speed times 15 with no
+			// sound; speed 2 gives 30.
+			var MyMomentum = Body.velocity.magnitude;
+			var Force = MyMomentum * 15;
+			CollInfo.DamageReceiver(Force);
+		}
+	}
+
+	void DirtHurtSounds(){
+		var i = RueMath.RandomRange(0, 3);
+		switch(i){
+			case 0:
+				AJSound.PlaySound(AJSoundTag.DustVoice_Hurt01);
+			break;
+			case 1:
+				AJSound.PlaySound(AJSoundTag.DustVoice_Hurt02);
+			break;
+			case 2:
+				AJSound.PlaySound(AJSoundTag.DustVoice_Hurt03);
+			break;
+			// Any value other than 0, 1 or 2 falls back to the first clip.
+			default:
+				AJSound.PlaySound(AJSoundTag.DustVoice_Hurt01);
+			break;
+		}
+	}
+
+	void GermHurtSounds(){
+		var i = RueMath.RandomRange(0, 3);
+		switch(i){
+			case 0:
+				AJSound.PlaySound(AJSoundTag.FilthVoice_Hurt01);
+			break;
+			case 1:
+				AJSound.PlaySound(AJSoundTag.FilthVoice_Hurt02);
+			break;
+			case 2:
+				AJSound.PlaySound(AJSoundTag.FilthVoice_Hurt03);
+			break;
+			default:
+				AJSound.PlaySound(AJSoundTag.FilthVoice_Hurt01);
+			break;
+		}
+	}
+	void KingDirtHurtSounds(){
+		var i = RueMath.RandomRange(0, 3);
+		switch(i){
+			case 0:
+				AJSound.PlaySound(AJSoundTag.DustKing_Hurt01);
+				break;
+			case 1:
+				AJSound.PlaySound(AJSoundTag.DustKing_Hurt02);
+				break;
+			case 2:
+				AJSound.PlaySound(AJSoundTag.DustKing_Hurt03);
+				break;
+			default:
+				AJSound.PlaySound(AJSoundTag.DustKing_Hurt01);
+				break;
+		}
+	}
+	
+	void KingGermHurtSounds(){
+		var i = RueMath.RandomRange(0, 3);
+		switch(i){
+			case 0:
+				AJSound.PlaySound(AJSoundTag.FilthKingVoice_Hurt01);
+				break;
+			case 1:
+				AJSound.PlaySound(AJSoundTag.FilthKingVoice_Hurt02);
+				break;
+			case 2:
+				AJSound.PlaySound(AJSoundTag.FilthKingVoice_Hurt03);
+				break;
+			default:
+				AJSound.PlaySound(AJSoundTag.FilthKingVoice_Hurt01);
+				break;
+		}
+	}
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class OpenFacebookButton : MonoBehaviour
+{
+	void Start()
+	{
+	}
+	
+	void Update()
+	{
+	}
+}

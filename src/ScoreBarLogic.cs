@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class ScoreBarLogic : MonoBehaviour {
+
+	public tk2dTextMesh Mesh;
+	void Update()
+	{
+		int Score = RueGlobal.GetValue(GlobalIntTag.CurrentLevelScore);
+
+		// The "0,0" format would show 0 as "00", so zero is written by hand.
+		if(Score == 0)
+		{
+			Mesh.text = "0";
+		}
+		else
+		{
+			// Invariant culture keeps the group separator a comma, e.g. 12345 shows "12,345".
+			Mesh.text = Score.ToString("0,0", System.Globalization.CultureInfo.InvariantCulture);
+		}
+	}
+
+}
