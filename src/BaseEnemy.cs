@@ -72,7 +72,7 @@ public class BaseEnemy : MonoBehaviour
 
         InvisibleTime -= Time.deltaTime;
 
-        if (InvisibleTime > 0.5f)
+        if (InvisibleTime > 0)
         {
             HP = MaxHP;
             return;

@@ -736,7 +736,7 @@ public class BlocksData : MonoBehaviour
 		CollisionInformation collider = collision.gameObject.GetComponent<CollisionInformation>() ;
 		if(collider != null) {
 			switch(collider.BODYTYPE) {
-			case BodyType.ANGRYBIRD:
+			case BodyType.JANITOR:
 				{
 				switch(Mat)
 				{
@@ -774,7 +774,7 @@ public class BlocksData : MonoBehaviour
 		if(collider != null) {
 			// Hits from the bird type deal no damage through this path, and unmovable blocks never
 			// take collision damage.
-			if(collider.BODYTYPE != BodyType.ANGRYBIRD && !Unmovable)	{
+			if(collider.BODYTYPE != BodyType.JANITOR && !Unmovable)	{
 				// Damage is the sum of both bodies' speeds scaled by 0.01, e.g. speeds 6 and 2
 				// give 0.08, against a 1x1 wood block's 1.5 health; the other body must carry a
 				// Rigidbody2D or this line fails.

@@ -22,7 +22,7 @@ public class BlueJanitor : ExtendedBaseJanitor
     public override void Tapped()
     {
         // Only the original splits, and only once.
-        if ( (Split == false) && (IsClone == false) && (Manager.TheGameState == GameState.PLAYING) )
+        if ( (Split == false) && (IsClone == false) && (Manager.TheGameState == GameState.AWAITING_INPUT) )
         {
             AJSound.PlaySound(AJSoundTag.BlueJanitorVoice_Special);
             Split       = true;

@@ -48,7 +48,7 @@ public class GreenJanitor : ExtendedBaseJanitor
 
     public override void Tapped()
     {
-        if ((boomer == false) && (Manager.TheGameState == GameState.PLAYING))
+        if ((boomer == false) && (Manager.TheGameState == GameState.AWAITING_INPUT))
         {
             boomer = true;
             AJSound.PlaySound(AJSoundTag.GreenJanitorVoice_Special);
@@ -99,7 +99,7 @@ public class GreenJanitor : ExtendedBaseJanitor
     {
         if (State == JanitorState.FLYING)
         {
-            if ( Manager.TheGameState == GameState.PLAYING)
+            if ( Manager.TheGameState == GameState.AWAITING_INPUT)
             {
                 // Rotation is an accumulated rate, so the spin speeds up over time. After a
                 // boomerang tap, the net rate turns the other way.

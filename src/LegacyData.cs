@@ -33,3 +33,17 @@ public class GermEntry
 	public float Rotation;
 	public int GermType;
 }
+
+/// <summary>
+/// Block placement as stored, in the order LevelDataEntry.AddBlock takes it; Rotation is an angle
+/// around Z and Width and Height are in grid units.
+/// </summary>
+public class BlockEntry
+{
+	public float X;
+	public float Y;
+	public float Rotation;
+	public int BlockType;
+	public int Width;
+	public int Height;
+}

@@ -54,7 +54,7 @@ public class YellowJanitor : ExtendedBaseJanitor {
 	public override void Tapped()
 	{
 		// The blitz fires only once per flight and only while the game is running.
-		if(!Blitz && Manager.TheGameState == GameState.RUNNING)
+		if(!Blitz && Manager.TheGameState == GameState.AWAITING_INPUT)
 		{
 			AJSound.PlaySound(AJSoundTag.YellowJanitorVoice_Special);
 			Body.mass = 10000;

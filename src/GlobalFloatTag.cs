@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// Tags of RueGlobal's floats. The game keeps none, so only NONE exists, which reads and writes
+/// nothing.
+/// </summary>
+public enum GlobalFloatTag
+{
+    NONE
+}

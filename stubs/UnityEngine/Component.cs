@@ -1,0 +1,49 @@
+// Stand-in for Unity's UnityEngine.Component, Behaviour and MonoBehaviour (plain, Unity 4 semantics).
+using System;
+
+namespace UnityEngine
+{
+    /// <summary>A part of a GameObject.</summary>
+    public class Component : Object
+    {
+        internal GameObject go;
+        // The engine's bookkeeping; Instantiate does not copy these.
+        internal bool awoken, started, enabledSent;
+
+        public GameObject gameObject { get { return go; } }
+        public Transform transform { get { return go.transform; } }
+        public string tag { get { return go.tag; } set { go.tag = value; } }
+
+        public T GetComponent<T>() { return go.GetComponent<T>(); }
+        public Component GetComponent(Type type) { return go.GetComponent(type); }
+        public T[] GetComponents<T>() { return go.GetComponents<T>(); }
+        public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
+        public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(); }
+        public T[] GetComponentsInChildren<T>(bool includeInactive) { return go.GetComponentsInChildren<T>(includeInactive); }
+
+        public Rigidbody2D rigidbody2D { get { return go.rigidbody2D; } }
+        public Collider2D collider2D { get { return go.collider2D; } }
+        public Renderer renderer { get { return go.renderer; } }
+        public Camera camera { get { return go.camera; } }
+    }
+
+    /// <summary>A component that can be enabled; toggling it on an active object sends OnEnable/OnDisable.</summary>
+    public class Behaviour : Component
+    {
+        bool isEnabled = true;
+
+        public bool enabled
+        {
+            get { return isEnabled; }
+            set { if (isEnabled == value) return; isEnabled = value; Scene.EnabledChanged(this); }
+        }
+    }
+
+    /// <summary>
+    /// Base of the game's scripts. The engine finds their messages (Awake, OnEnable, Start, Update,
+    /// LateUpdate, OnDisable, OnDestroy, collision and trigger messages) by name, public or private.
+    /// </summary>
+    public class MonoBehaviour : Behaviour
+    {
+    }
+}
