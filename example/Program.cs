@@ -45,7 +45,7 @@ public static class Program
 	{
 		foreach(tk2dSprite S in UnityEngine.Object.FindObjectsOfType<tk2dSprite>())
 		{
-			Print(S, "sprite " + S.CurrentSprite.name, S.color.a);
+			if(S.CurrentSprite != null) { Print(S, "sprite " + S.CurrentSprite.name, S.color.a); }
 		}
 		foreach(tk2dTextMesh T in UnityEngine.Object.FindObjectsOfType<tk2dTextMesh>())
 		{

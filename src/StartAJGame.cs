@@ -222,6 +222,12 @@ public partial class StartAJGame : MonoBehaviour
     {
         switch (Tag)
         {
+            case PoolTag.OptionsButton: case PoolTag.SoundButton: case PoolTag.HelpButton: case PoolTag.FENLERELButton:
+            case PoolTag.IAPButton: case PoolTag.scrubberbutton: case PoolTag.sprayButton: case PoolTag.ScoreBar:
+            case PoolTag.HighScorebanner: case PoolTag.PowerHelper: case PoolTag.ScrubberListener: case PoolTag.SprayListener:
+            case PoolTag.Holder: case PoolTag.RubberBandPiece: case PoolTag.ScrubberGraphic: case PoolTag.SprayAnimation:
+            case PoolTag.Particle: case PoolTag.DeathParticle: case PoolTag.Blitzparticle: case PoolTag.Explosion:
+            case PoolTag.ExplosionParticle: return LevelTemplate(Tag);
             default: return Template(Tag.ToString());
         }
     }
