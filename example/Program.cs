@@ -39,7 +39,7 @@ public static class Program
 
 	/// <summary>
 	/// Prints each visible sprite and text: object, sprite or text, screen position through the camera
-	/// that shows its layer, alpha.
+	/// that shows its layer (off the screen for what has scrolled away), alpha.
 	/// </summary>
 	static void Show()
 	{
@@ -60,7 +60,6 @@ public static class Program
 		{
 			if((Cam.cullingMask & (1 << C.gameObject.layer)) == 0) { continue; }
 			Vector3 P = Cam.WorldToScreenPoint(C.transform.position);
-			if(P.x < 0 || P.y < 0 || P.x > Screen.width || P.y > Screen.height) { continue; }
 			Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0} {1} at {2:0} {3:0} alpha {4:0.##}", C.name, What, P.x, P.y, Alpha));
 			return;
 		}

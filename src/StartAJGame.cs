@@ -122,6 +122,9 @@ public partial class StartAJGame : MonoBehaviour
         for (int i = 1; i <= 10; i++) { GUINames.Add("level_selection_numbers_" + i); }
         for (int i = 1; i <= 9; i++) { GUINames.Add("pause_" + i); }
         for (int i = 1; i <= 4; i++) { GUINames.Add("pause_stage" + i + "title"); }
+        GUINames.AddRange(LevelGUISprites);
+        GUINames.AddRange(MenuGUISprites);
+        GUINames.AddRange(ScreenGUISprites);
         GameGUI = Collection("GameGUI", GUINames);
 
         // Germs take sprite 0 before their animator sets their own.
@@ -129,7 +132,9 @@ public partial class StartAJGame : MonoBehaviour
             "BlueJanitor_Idle", "YellowJanitor_Idle", "GreenJanitor_Idle", "PinkJanitor_Idle" };
         string[] Frames = { "germ_idle_01", "dirt_idle_01", "king_germ_idle_01", "king_dirt_idle_01", "red_janitor_blink_01",
             "blue_janitor_blink_01", "yellow_janitor_blink_01", "green_janitor_blink_01", "pink_janitor_blink_01" };
-        Characters = Collection("Characters", new List<string>(Frames));
+        List<string> CharacterNames = new List<string>(Frames);
+        CharacterNames.AddRange(MenuCharacterSprites);
+        Characters = Collection("Characters", CharacterNames);
 
         // Width 1 (80 px) blocks are 1..8 high, width 2 (160 px) ones 2..8; earth has no damaged art.
         List<string> BlockNames = new List<string> { "dynamite100_160_160", "dynamite75_160_160", "dynamite25_160_160" };
@@ -148,8 +153,10 @@ public partial class StartAJGame : MonoBehaviour
         }
         Blocks = Collection("Blocks", BlockNames);
 
-        Scenery = Collection("Scenery", new List<string> { "slingshot_front_rubber_240_160", "slingshot_back_rubber_240_160",
-            "Stage1Student1", "Stage1Student2", "Stage1Student3", "Stage1Student4", "Stage1EmtyDesk" });
+        List<string> SceneryNames = new List<string> { "slingshot_front_rubber_240_160", "slingshot_back_rubber_240_160",
+            "Stage1Student1", "Stage1Student2", "Stage1Student3", "Stage1Student4", "Stage1EmtyDesk" };
+        SceneryNames.AddRange(LevelScenerySprites);
+        Scenery = Collection("Scenery", SceneryNames);
 
         List<string> TipNames = new List<string>();
         for (int i = 0; i < 19; i++) { TipNames.Add("tip_" + i); }
@@ -222,12 +229,21 @@ public partial class StartAJGame : MonoBehaviour
     {
         switch (Tag)
         {
+            case PoolTag.LevelSelector: return MakeLevelSelector();
+            case PoolTag.LevelSelectScreen: return LevelSelectPreFab = MakeLevelSelectScreen();
+            case PoolTag.ComicSchool: return MakeSchoolComic();
+            case PoolTag.ComicOffice: return MakeComic("ComicOffice", typeof(SecondStageComic), 2);
+            case PoolTag.ComicHospital: return MakeComic("ComicHospital", typeof(ThirdStageComic), 3);
+            case PoolTag.ComicRestaurant: return MakeComic("ComicRestaurant", typeof(FourthStageComic), 4);
             case PoolTag.OptionsButton: case PoolTag.SoundButton: case PoolTag.HelpButton: case PoolTag.FENLERELButton:
             case PoolTag.IAPButton: case PoolTag.scrubberbutton: case PoolTag.sprayButton: case PoolTag.ScoreBar:
             case PoolTag.HighScorebanner: case PoolTag.PowerHelper: case PoolTag.ScrubberListener: case PoolTag.SprayListener:
             case PoolTag.Holder: case PoolTag.RubberBandPiece: case PoolTag.ScrubberGraphic: case PoolTag.SprayAnimation:
             case PoolTag.Particle: case PoolTag.DeathParticle: case PoolTag.Blitzparticle: case PoolTag.Explosion:
             case PoolTag.ExplosionParticle: return LevelTemplate(Tag);
+            case PoolTag.OptionsMenu: case PoolTag.IAPMenu: case PoolTag.HelpScreenRed: case PoolTag.HelpScreenBlue:
+            case PoolTag.HelpScreenGreen: case PoolTag.HelpScreenYellow: case PoolTag.WinScreen: case PoolTag.LoseScreen:
+            case PoolTag.LeaderBoards: case PoolTag.WinScreenParticle: return ScreenTemplate(Tag);
             default: return Template(Tag.ToString());
         }
     }
@@ -256,16 +272,34 @@ public partial class StartAJGame : MonoBehaviour
 
     /// <summary>
     /// Gives the level its stage's background sprite (bgType 1 school, 2 office, 3 hospital,
-    /// 4 restaurant) and the floor it stands on. Not written yet.
+    /// 4 restaurant) and the floor it stands on, both on the level's tree so they go with it. The
+    /// floor is a kinematic box 30 x 1 whose top DontMove pins at y -4.05, where the levels stand.
     /// </summary>
     public void SetBGSprite(GameObject level, int bgType)
     {
+        GameObject Background = new GameObject("Background");
+        Background.transform.parent = level.transform;
+        Background.transform.position = new Vector3(0f, 4.95f, 0f);
+        tk2dSprite Sprite = Background.AddComponent<tk2dSprite>();
+        Sprite.SetSprite(Scenery, LevelScenerySprites[bgType - 1]);
+        Sprite.SortingOrder = -10;
+
+        GameObject Floor = new GameObject("Floor");
+        Floor.transform.parent = level.transform;
+        Floor.transform.position = new Vector3(0f, -4.05f, 0f);
+        Floor.AddComponent<Rigidbody2D>().isKinematic = true;
+        BoxCollider2D Box = Floor.AddComponent<BoxCollider2D>();
+        Box.size = new Vector2(30f, 1f);
+        Box.center = new Vector2(0f, -0.5f);
+        Box.sharedMaterial = BlockMaterial;
+        Floor.AddComponent<DontMove>();
     }
 
     /// <summary>
-    /// Shows the first screen, the stage select page. Not written yet.
+    /// Shows the first screen, a copy of the stage select page.
     /// </summary>
     void ShowFirstScreen()
     {
+        Instantiate(StageSelectPage);
     }
 }

@@ -16,12 +16,18 @@ namespace Prime31
         static List<object> permissions = new List<object>();
 
         /// <summary>
-        /// Creates the FacebookManager object that delivers the answers, if there is none.
+        /// Starts a run of the stand-in, which keeps nothing from the one before: logged out, no
+        /// permissions, no score, no listeners. Creates the FacebookManager object that delivers
+        /// the answers, if there is none.
         /// </summary>
         public static void init()
         {
             Debug.Log("[facebook] init");
+            sessionValid = false;
+            permissions.Clear();
+            Facebook.instance.score = 0;
             FacebookManager.Create();
+            FacebookManager.Clear();
         }
 
         public static bool isSessionValid()
@@ -107,6 +113,14 @@ namespace Prime31
                 instance = new GameObject("FacebookManager").AddComponent<FacebookManager>();
         }
 
+        internal static void Clear()
+        {
+            sessionOpenedEvent = null;
+            reauthorizationSucceededEvent = null;
+            shareDialogSucceededEvent = null;
+            instance.answers.Clear();
+        }
+
         internal static void Later(System.Action answer)
         {
             Create();
@@ -148,7 +162,7 @@ namespace Prime31
     {
         public static readonly Facebook instance = new Facebook();
 
-        long score;
+        internal long score;
 
         public void postScore(int newScore, System.Action<bool> completionHandler)
         {

@@ -8,15 +8,16 @@ namespace UnityEngine
 
     /// <summary>
     /// A 2D body. Giving it a velocity or a force wakes it; StartAsleep makes a body not yet
-    /// stepped start asleep. interpolation is kept but ignored.
+    /// stepped start asleep. interpolation is kept but ignored. Physics2DStep.cs moves it.
     /// </summary>
     public sealed class Rigidbody2D : Component
     {
         /// <summary>Live bodies, in creation order (destroyed ones leave at the end of the frame).</summary>
         internal static readonly List<Rigidbody2D> All = new List<Rigidbody2D>();
 
-        Vector2 v;
-        float av;
+        // Velocity and angular velocity (degrees a second), read and written by the step without waking.
+        internal Vector2 v;
+        internal float av;
         RigidbodySleepMode2D sleep = RigidbodySleepMode2D.StartAwake;
 
         public float mass = 1f;
@@ -32,6 +33,10 @@ namespace UnityEngine
         internal bool stepped;
         /// <summary>Forces added since the last step (the step applies and clears it).</summary>
         internal Vector2 force;
+        /// <summary>The step's scratch: seconds spent nearly still, this step's displacement, its island.</summary>
+        internal float still;
+        internal Vector2 move;
+        internal Rigidbody2D root;
 
         public Vector2 velocity { get { return v; } set { v = value; if (value != Vector2.zero) asleep = false; } }
 
@@ -45,7 +50,8 @@ namespace UnityEngine
         }
 
         public void AddForce(Vector2 force) { this.force += force; asleep = false; }
-        public void Sleep() { asleep = true; }
+        /// <summary>Stops the body (its velocities become zero, as in Box2D) until something wakes it.</summary>
+        public void Sleep() { asleep = true; v = Vector2.zero; av = 0; }
         public void WakeUp() { asleep = false; }
         public bool IsSleeping() { return asleep; }
         public bool IsAwake() { return !asleep; }
