@@ -109,7 +109,7 @@ public class YellowJanHelp : MonoBehaviour
 					ShadowImageOne.color = Color.white;
 					ShadowImageTwo.color = Color.white;
 				}
-				ElapsedTime += Time.deltaTime * 0.33f;
+				ElapsedTime += RueTimer.RealTimeDeltaTime * 0.33f;
 				if(ElapsedTime >= 1f)
 				{
 					ElapsedTime = 0f;
