@@ -1,14 +1,15 @@
 using System.Collections.Generic;
+using System.IO;
+using System.Xml.Serialization;
 using UnityEngine;
 
 /// <summary>
 /// The start class the host creates, as the scene would hold it. Awake builds what Unity's scene
 /// and project settings would hold: the cameras, touch input, the global objects, the layer
 /// collisions, the placeholder art, a template under the inactive "Prefabs" object for every
-/// PoolTag and the RuePool filled with them, then shows the first screen. Partial, so the screen
-/// builders live in their own files.
+/// PoolTag and the RuePool filled with them, then shows the first screen.
 /// </summary>
-public partial class StartAJGame : MonoBehaviour
+public class StartAJGame : MonoBehaviour
 {
     public static StartAJGame Instance;
 
@@ -127,13 +128,17 @@ public partial class StartAJGame : MonoBehaviour
         GUINames.AddRange(ScreenGUISprites);
         GameGUI = Collection("GameGUI", GUINames);
 
-        // Germs take sprite 0 before their animator sets their own.
+        // Each clip loops over three frames, NAME_01 to NAME_03; germs take sprite 0 before their
+        // animator sets their own.
         string[] Clips = { "Germ_Idle", "Dirt_Idle", "KingGerm_Idle", "KingDirt_Idle", "RedJanitor_Idle",
-            "BlueJanitor_Idle", "YellowJanitor_Idle", "GreenJanitor_Idle", "PinkJanitor_Idle" };
-        string[] Frames = { "germ_idle_01", "dirt_idle_01", "king_germ_idle_01", "king_dirt_idle_01", "red_janitor_blink_01",
-            "blue_janitor_blink_01", "yellow_janitor_blink_01", "green_janitor_blink_01", "pink_janitor_blink_01" };
-        List<string> CharacterNames = new List<string>(Frames);
-        CharacterNames.AddRange(MenuCharacterSprites);
+            "BlueJanitor_Idle", "YellowJanitor_Idle", "GreenJanitor_Idle", "PinkJanitor_Idle", "ComicJanitor_Talk" };
+        string[] Frames = { "germ_idle", "dirt_idle", "king_germ_idle", "king_dirt_idle", "red_janitor_blink",
+            "blue_janitor_blink", "yellow_janitor_blink", "green_janitor_blink", "pink_janitor_blink", "comic_janitor_talk" };
+        List<string> CharacterNames = new List<string>();
+        foreach (string Frame in Frames)
+        {
+            for (int f = 1; f <= 3; f++) { CharacterNames.Add(Frame + "_0" + f); }
+        }
         Characters = Collection("Characters", CharacterNames);
 
         // Width 1 (80 px) blocks are 1..8 high, width 2 (160 px) ones 2..8; earth has no damaged art.
@@ -166,13 +171,16 @@ public partial class StartAJGame : MonoBehaviour
         CharacterAnimations.clips = new tk2dSpriteAnimationClip[Clips.Length];
         for (int i = 0; i < Clips.Length; i++)
         {
-            tk2dSpriteAnimationFrame Frame = new tk2dSpriteAnimationFrame();
-            Frame.spriteCollection = Characters;
-            Frame.spriteId = Characters.GetSpriteIdByName(Frames[i]);
             tk2dSpriteAnimationClip Clip = new tk2dSpriteAnimationClip();
             Clip.name = Clips[i];
-            Clip.frames = new[] { Frame };
-            Clip.fps = 1f;
+            Clip.frames = new tk2dSpriteAnimationFrame[3];
+            for (int f = 0; f < 3; f++)
+            {
+                Clip.frames[f] = new tk2dSpriteAnimationFrame();
+                Clip.frames[f].spriteCollection = Characters;
+                Clip.frames[f].spriteId = i * 3 + f;
+            }
+            Clip.fps = 6f;
             Clip.wrapMode = tk2dSpriteAnimationClip.WrapMode.Loop;
             CharacterAnimations.clips[i] = Clip;
         }
@@ -222,8 +230,7 @@ public partial class StartAJGame : MonoBehaviour
     }
 
     /// <summary>
-    /// The template of a pool: the screen builders add their cases; any other tag gets an empty
-    /// object named after it.
+    /// The template of a pool: the menus', the level's, or else one of the screens a level opens.
     /// </summary>
     GameObject TemplateFor(PoolTag Tag)
     {
@@ -241,10 +248,7 @@ public partial class StartAJGame : MonoBehaviour
             case PoolTag.Holder: case PoolTag.RubberBandPiece: case PoolTag.ScrubberGraphic: case PoolTag.SprayAnimation:
             case PoolTag.Particle: case PoolTag.DeathParticle: case PoolTag.Blitzparticle: case PoolTag.Explosion:
             case PoolTag.ExplosionParticle: return LevelTemplate(Tag);
-            case PoolTag.OptionsMenu: case PoolTag.IAPMenu: case PoolTag.HelpScreenRed: case PoolTag.HelpScreenBlue:
-            case PoolTag.HelpScreenGreen: case PoolTag.HelpScreenYellow: case PoolTag.WinScreen: case PoolTag.LoseScreen:
-            case PoolTag.LeaderBoards: case PoolTag.WinScreenParticle: return ScreenTemplate(Tag);
-            default: return Template(Tag.ToString());
+            default: return ScreenTemplate(Tag);
         }
     }
 
@@ -255,6 +259,16 @@ public partial class StartAJGame : MonoBehaviour
     {
         GameObject Made = new GameObject(Name);
         Made.transform.parent = Prefabs.transform;
+        return Made;
+    }
+
+    /// <summary>
+    /// A template on the GUI layer.
+    /// </summary>
+    GameObject GUITemplate(string Name)
+    {
+        GameObject Made = Template(Name);
+        Made.layer = LayerMask.NameToLayer("GUI");
         return Made;
     }
 
@@ -301,5 +315,547 @@ public partial class StartAJGame : MonoBehaviour
     void ShowFirstScreen()
     {
         Instantiate(StageSelectPage);
+    }
+
+    /// <summary>
+    /// The menu sprites, added to GameGUI: the school board, the boards' score parts, the level
+    /// tiles, the comic buttons and the comics' teacher, bubble and texts.
+    /// </summary>
+    static readonly string[] MenuGUISprites = { "StageSelectionSchoolStageBox", "StageSelectionScoreBoard_160_70",
+        "StageSelectionPlunger_30_30", "StageSelectionScore_30_30", "level_selection_tile",
+        "level_selection_plunger_30_30", "level_selection_comic_160_60", "comic_teacher_100_200",
+        "comic_speech_bubble_300_200", "comic_text_1_500_100", "comic_text_2_500_100", "comic_text_3_500_100",
+        "comic_text_4_500_100" };
+
+    /// <summary>
+    /// The stage select page: the first screen and the level select's back button make copies.
+    /// </summary>
+    GameObject StageSelectPage;
+
+    /// <summary>
+    /// A child showing sprite Name of a collection.
+    /// </summary>
+    tk2dSprite Pic(GameObject Parent, string Name, float X, float Y, tk2dSpriteCollectionData From, string Sprite)
+    {
+        tk2dSprite Made = Child(Parent, Name, X, Y).AddComponent<tk2dSprite>();
+        Made.SetSprite(From, Sprite);
+        return Made;
+    }
+
+    /// <summary>
+    /// A tappable GameGUI sprite child: a box of the sprite's size, tagged "UI_Item".
+    /// </summary>
+    GameObject Button(GameObject Parent, string Name, float X, float Y, string Sprite)
+    {
+        return Tappable(Pic(Parent, Name, X, Y, GameGUI, Sprite).gameObject);
+    }
+
+    /// <summary>
+    /// Sets a script's public fields by name, pairs of name and value, as Unity's serializer fills
+    /// them from a scene: the four boards and the four comics have the same fields but no common
+    /// base class.
+    /// </summary>
+    static void MenuWire(Component Script, params object[] NamesAndValues)
+    {
+        for (int i = 0; i < NamesAndValues.Length; i += 2)
+        {
+            Script.GetType().GetField((string)NamesAndValues[i]).SetValue(Script, NamesAndValues[i + 1]);
+        }
+    }
+
+    /// <summary>
+    /// The stage select page: the fade-in, the fade-out with the level select to open, and the title
+    /// music on its root; page one holds the school, office, hospital and restaurant boards, page
+    /// two, one shift (10.35) to the right, the two extra stage boxes; the shift button slides them,
+    /// its sprite flipped so that the first tap shows page two. A board takes taps on itself and
+    /// shows its plungers and best score below; a locked board's score parts start hidden and stay
+    /// so, since only the unlocked boards are faded in.
+    /// </summary>
+    GameObject MakeStageSelectPage(GameObject LevelSelectScreen)
+    {
+        GameObject Root = GUITemplate("StageSelect");
+        StageSelectFadeIn FadeIn = Root.AddComponent<StageSelectFadeIn>();
+        GoToLevelSelect Selector = Root.AddComponent<GoToLevelSelect>();
+        Root.AddComponent<PlayStartScreenMusic>();
+        Selector.DestroyMe = Root;
+        Selector.LevelSelectPrefab = LevelSelectScreen;
+        GameObject PageOne = Child(Root, "StageSelect01", 0f, 0f);
+        GameObject PageTwo = Child(Root, "StageSelect02", 10.35f, 0f);
+
+        // Copies get lists of their own, so the two scripts may share them here.
+        List<tk2dSprite>[] Fades = { FadeIn.SpritesToFade, Selector.OfficeBoard = FadeIn.OfficeBoard,
+            Selector.HospitalBoard = FadeIn.HospitalBoard, Selector.RestaurantBoard = FadeIn.RestaurantBoard };
+        string[] Stages = { "School", "Office", "Hospital", "Restaurant" };
+        System.Type[] Logic = { typeof(Schoollogic), typeof(OfficeLogic), typeof(HospitalLogic), typeof(RestaurantLogic) };
+        string[] Holders = { "FirstStageHolder", "SecondStageHolder", "ThirdStageHolder", "FourthStageHolder" };
+        for (int i = 0; i < 4; i++)
+        {
+            GameObject Board = Button(PageOne, Stages[i], -3.75f + 2.5f * i, 0.8f,
+                "StageSelection" + Stages[i] + "StageBox" + (i == 0 ? "" : "_locked"));
+            tk2dSprite BG = Pic(Board, "ScoreBoard", 0f, -1.4f, GameGUI, "StageSelectionScoreBoard_160_70");
+            tk2dSprite Plunger = Pic(Board, "PlungerIcon", -0.5f, -1.25f, GameGUI, "StageSelectionPlunger_30_30");
+            tk2dSprite Score = Pic(Board, "ScoreIcon", -0.5f, -1.55f, GameGUI, "StageSelectionScore_30_30");
+            tk2dTextMesh Plungers = Child(Board, "Plungers", 0.2f, -1.25f).AddComponent<tk2dTextMesh>();
+            tk2dTextMesh Number = Child(Board, "Number", 0.2f, -1.55f).AddComponent<tk2dTextMesh>();
+            if (i > 0)
+            {
+                BG.color = Plunger.color = Score.color = Plungers.color = Number.color = Color.clear;
+            }
+            Fades[i].AddRange(new[] { Board.GetComponent<tk2dSprite>(), BG, Plunger, Score });
+            MenuWire(Board.AddComponent(Logic[i]), "Selector", Selector, "Sprite", Board.GetComponent<tk2dSprite>(),
+                "NumberOfPlungers", Plungers, "MaxScore", Number, "ScoreGraphic", Score, "BGGraphic", BG, "PlungerGraphic", Plunger);
+            MenuWire(FadeIn, Stages[i] + "Number", Number, Stages[i] + "Plungers", Plungers, Holders[i], Board);
+            MenuWire(Selector, Stages[i] + "Number", Number, Stages[i] + "Plungers", Plungers);
+        }
+
+        GameObject[] Extras = new GameObject[2];
+        for (int i = 0; i < 2; i++)
+        {
+            tk2dSprite Box = Pic(PageTwo, "ExtraStage0" + (i + 1), -1.25f + 2.5f * i, 0.8f, GameGUI, "StageSelectionExtraStageBox");
+            Box.gameObject.AddComponent<ExtraStageLogic>().Sprite = Box;
+            MenuWire(FadeIn, "ExtraStage0" + (i + 1), Box);
+            Extras[i] = Box.gameObject;
+        }
+        FadeIn.FifthStageHolder = Extras[0];
+        FadeIn.SixthStageHolder = Extras[1];
+
+        GameObject Shift = Button(Root, "StageShiftButton", 4.5f, -3.2f, "StageSelectionShiftButton");
+        Shift.GetComponent<tk2dSprite>().FlipX = true;
+        StageShiftButton Shifter = Shift.AddComponent<StageShiftButton>();
+        Shifter.StageSelect01 = PageOne.transform;
+        Shifter.StageSelect02 = PageTwo.transform;
+        FadeIn.StageShiftButton = Shift;
+        FadeIn.SpritesToFade.Add(Shift.GetComponent<tk2dSprite>());
+        Selector.FadeOutList = new List<tk2dSprite>(FadeIn.SpritesToFade) { FadeIn.ExtraStage01, FadeIn.ExtraStage02 };
+        return Root;
+    }
+
+    /// <summary>
+    /// The level select screen (also the stage select page, which its back button makes): under
+    /// SectionHolder four sections 12 units apart, each with its stage's ten tiles (the tile, its
+    /// number 1 to 10 within the stage and three plungers below) and its comic button; the back
+    /// button at the top left.
+    /// </summary>
+    GameObject MakeLevelSelectScreen()
+    {
+        GameObject Root = GUITemplate("LevelSelect");
+        GameObject Holder = Child(Root, "SectionHolder", 12f, 0f);
+        Root.AddComponent<LevelSelectionDrag>().SectionHolder = Holder.transform;
+        System.Type[] ComicButtons = { typeof(ComicSchoolButton), typeof(ComicOfficeButton), typeof(ComicHospitalButton), typeof(ComicRestaurantButton) };
+        for (int s = 0; s < 4; s++)
+        {
+            GameObject Section = Child(Holder, "Section" + (s + 1), 12f * s, 0f);
+            for (int i = 0; i < 10; i++)
+            {
+                GameObject Tile = Button(Section, "Tile" + (s * 10 + i + 1), -3.2f + 1.6f * (i % 5), i < 5 ? 1.2f : -0.6f, "level_selection_tile");
+                LevelSelectTile Script = Tile.AddComponent<LevelSelectTile>();
+                Script.LevelRepresenting = s * 10 + i + 1;
+                Script.MainSprite = Tile.GetComponent<tk2dSprite>();
+                Script.Number = Pic(Tile, "Number", 0f, 0f, GameGUI, "level_selection_numbers_" + (i + 1));
+                Script.FirstPlunger = Pic(Tile, "Plunger1", -0.35f, -0.65f, GameGUI, "level_selection_plunger_30_30");
+                Script.SecondPlunger = Pic(Tile, "Plunger2", 0f, -0.65f, GameGUI, "level_selection_plunger_30_30");
+                Script.ThirdPlunger = Pic(Tile, "Plunger3", 0.35f, -0.65f, GameGUI, "level_selection_plunger_30_30");
+            }
+            MenuWire(Button(Section, "ComicButton", 0f, -2.5f, "level_selection_comic_160_60").AddComponent(ComicButtons[s]), "LevelSelect", Root);
+        }
+        LevelSelectBackButton Back = Button(Root, "BackButton", -4.4f, 3.2f, "level_selection_back").AddComponent<LevelSelectBackButton>();
+        Back.DestroyMe = Root;
+        Back.CreateMe = StageSelectPage = MakeStageSelectPage(Root);
+        return Root;
+    }
+
+    /// <summary>
+    /// The LevelSelector with the 40 level templates; scaled to the screen so that the fade sprite
+    /// it adds covers it.
+    /// </summary>
+    GameObject MakeLevelSelector()
+    {
+        GameObject Root = GUITemplate("LevelSelector");
+        Root.transform.localScale = new Vector3(10.24f, 7.68f, 1f);
+        LevelSelector Selector = Root.AddComponent<LevelSelector>();
+        Selector.AllTheLevels = MakeLevels();
+        return Root;
+    }
+
+    /// <summary>
+    /// A comic of its stage: the janitor (sprite and an animator stopped on the comics' janitor
+    /// clip, stepped by the script) walking in from the left, the enemies (a germ and a dirt)
+    /// from the right, the speech bubble and the stage's text; the script places them at start.
+    /// </summary>
+    GameObject MakeComic(string Name, System.Type Script, int Stage)
+    {
+        GameObject Root = GUITemplate(Name);
+        GameObject Janitor = Child(Root, "Janitor", -7.05f, -1.2f);
+        tk2dSpriteAnimator.AddComponent(Janitor, CharacterAnimations, CharacterAnimations.GetClipIdByName("ComicJanitor_Talk")).Stop();
+        GameObject Enemies = Child(Root, "Enemies", 9.35f, -0.5f);
+        Pic(Enemies, "Germ", -0.6f, 0f, Characters, "germ_idle_01");
+        Pic(Enemies, "Dirt", 0.6f, 0f, Characters, "dirt_idle_01");
+        MenuWire(Root.AddComponent(Script), "ParentObject", Root, "Janitor", Janitor.GetComponent<tk2dSprite>(),
+            "JanitorAnimator", Janitor.GetComponent<tk2dSpriteAnimator>(), "JanitorPosition", Janitor.transform,
+            "SpeechBubble", Pic(Root, "SpeechBubble", -2f, 1f, GameGUI, "comic_speech_bubble_300_200"),
+            "YellowText", Pic(Root, "Text", 8f, -2.44f, GameGUI, "comic_text_" + Stage + "_500_100").transform,
+            "Enemies", Enemies.transform);
+        return Root;
+    }
+
+    /// <summary>
+    /// The school comic: a comic with the teacher and the four children at their desks, whom the
+    /// enemies chase off.
+    /// </summary>
+    GameObject MakeSchoolComic()
+    {
+        GameObject Root = MakeComic("ComicSchool", typeof(FirstStageComic), 1);
+        FirstStageComic Comic = Root.GetComponent<FirstStageComic>();
+        Comic.Teacher = Pic(Root, "Teacher", 3.8f, 0.2f, GameGUI, "comic_teacher_100_200");
+        string[] Children = { "ChildrenOne", "ChildrenTwo", "ChildrenThree", "ChildrenFour" };
+        float[] X = { -3.9f, -1.91f, 0.105f, 2.075f }, Y = { -0.79f, -1.08f, -0.79f, -1.14f };
+        for (int i = 0; i < 4; i++)
+        {
+            tk2dSprite Child = Pic(Root, Children[i], X[i], Y[i], Scenery, "Stage1Student" + (i + 1));
+            MenuWire(Comic, Children[i], Child, Children[i] + "Position", Child.transform);
+        }
+        return Root;
+    }
+
+    /// <summary>
+    /// The in-level GUI sprites, added to GameGUI.
+    /// </summary>
+    static readonly string[] LevelGUISprites = { "GamePlayOptions_button_70_70", "GamePlayHelp_button_70_70",
+        "GamePlaySponsor_button_70_70", "GamePlayShop_button_70_70", "GamePlayScrubber_button_70_70",
+        "GamePlaySpray_button_70_70", "GamePlayBack_button_70_70", "GamePlayScoreBar_300_50",
+        "GamePlayHighScoreBar_300_40", "PowerHelper_banner_600_100", "PowerHelper_hand_100_100",
+        "PowerHelper_click_100_100" };
+
+    /// <summary>
+    /// The level's world sprites, added to Scenery: the four stage backgrounds (bgType 1..4), the
+    /// sling's pieces, the power-up graphics and the particles.
+    /// </summary>
+    static readonly string[] LevelScenerySprites = { "background_school_3300_2000", "background_office_3300_2000",
+        "background_hospital_3300_2000", "background_restaurant_3300_2000", "slingshot_holder_50_50",
+        "slingshot_rubber_piece_24_12", "scrubber_graphic_400_300", "spray_graphic_300_300",
+        "trail_particle_20_20", "death_particle_30_30", "blitz_particle_80_80" };
+
+    /// <summary>
+    /// A template showing one sprite, on the GUI layer when Gui.
+    /// </summary>
+    GameObject SpriteTemplate(string Name, tk2dSpriteCollectionData From, string Sprite, bool Gui)
+    {
+        GameObject Made = Gui ? GUITemplate(Name) : Template(Name);
+        Made.AddComponent<tk2dSprite>().SetSprite(From, Sprite);
+        return Made;
+    }
+
+    /// <summary>
+    /// A GUI template or child made tappable: a box of its sprite's size, tagged "UI_Item".
+    /// </summary>
+    static GameObject Tappable(GameObject Made)
+    {
+        Made.AddComponent<BoxCollider2D>();
+        Made.tag = "UI_Item";
+        return Made;
+    }
+
+    /// <summary>
+    /// A tappable GUI button with its script T; CreateAllGUI places it.
+    /// </summary>
+    GameObject GUIButton<T>(string Name, string Sprite) where T : MonoBehaviour
+    {
+        GameObject Made = Tappable(SpriteTemplate(Name, GameGUI, Sprite, true));
+        Made.AddComponent<T>();
+        return Made;
+    }
+
+    /// <summary>
+    /// The template of one of the level's pools.
+    /// </summary>
+    GameObject LevelTemplate(PoolTag Tag)
+    {
+        GameObject Made;
+        switch (Tag)
+        {
+            case PoolTag.Holder: return SpriteTemplate("Holder", Scenery, "slingshot_holder_50_50", false);
+            case PoolTag.RubberBandPiece: return SpriteTemplate("RubberBandPiece", Scenery, "slingshot_rubber_piece_24_12", false);
+            case PoolTag.Particle: return SpriteTemplate("Particle", Scenery, "trail_particle_20_20", false);
+            case PoolTag.ScrubberGraphic:
+            case PoolTag.SprayAnimation:
+                // Shown over the middle of the level's home view while the power works.
+                Made = SpriteTemplate(Tag.ToString(), Scenery, Tag == PoolTag.ScrubberGraphic ? "scrubber_graphic_400_300" : "spray_graphic_300_300", false);
+                Made.transform.position = new Vector3(0f, 3.2f, 0f);
+                return Made;
+            case PoolTag.DeathParticle:
+                Made = SpriteTemplate("DeathParticle", Scenery, "death_particle_30_30", false);
+                Made.AddComponent<TravelDeath>().Position = Made.transform;
+                return Made;
+            case PoolTag.Blitzparticle:
+                Made = SpriteTemplate("Blitzparticle", Scenery, "blitz_particle_80_80", false);
+                Made.AddComponent<BlitzParticle>().SpriteSelf = Made.GetComponent<tk2dSprite>();
+                return Made;
+            case PoolTag.ExplosionParticle:
+                Made = SpriteTemplate("ExplosionParticle", GameGUI, "ClickParticles/0", false);
+                DynamiteParticle Debris = Made.AddComponent<DynamiteParticle>();
+                Debris.Sprite = Made.GetComponent<tk2dSprite>();
+                Debris.TheTransform = Made.transform;
+                return Made;
+            case PoolTag.Explosion:
+                // The push (3.5 - distance) x 4 falls to zero at the trigger's edge.
+                Made = Template("Explosion");
+                CircleCollider2D Blast = Made.AddComponent<CircleCollider2D>();
+                Blast.isTrigger = true;
+                Blast.radius = 3.5f;
+                Made.AddComponent<DynamiteExplosion>();
+                return Made;
+            case PoolTag.OptionsButton: return GUIButton<OptionsButton>("OptionsButton", "GamePlayOptions_button_70_70");
+            case PoolTag.HelpButton: return GUIButton<HelpButton>("HelpButton", "GamePlayHelp_button_70_70");
+            case PoolTag.FENLERELButton: return GUIButton<FENLERELButton>("FENLERELButton", "GamePlaySponsor_button_70_70");
+            case PoolTag.IAPButton: return GUIButton<IAPButton>("IAPButton", "GamePlayShop_button_70_70");
+            case PoolTag.scrubberbutton: return GUIButton<ScrubberButton>("scrubberbutton", "GamePlayScrubber_button_70_70");
+            case PoolTag.SoundButton:
+                Made = GUIButton<SoundButton>("SoundButton", "GamePlaySound_button");
+                Made.GetComponent<SoundButton>().ButtonSprite = Made.GetComponent<tk2dSprite>();
+                return Made;
+            case PoolTag.sprayButton:
+                Made = GUIButton<SprayButton>("sprayButton", "GamePlaySpray_button_70_70");
+                GameObject Count = Child(Made, "Number", 0.3f, -0.25f);
+                Count.AddComponent<tk2dSprite>().SetSprite(GameGUI, "PowerUp_0");
+                Made.AddComponent<SprayButtonNumberDisplay>().Number = Count.GetComponent<tk2dSprite>();
+                return Made;
+            case PoolTag.ScoreBar:
+                Made = SpriteTemplate("ScoreBar", GameGUI, "GamePlayScoreBar_300_50", true);
+                Made.AddComponent<ScoreBarLogic>().Mesh = Child(Made, "Text", 0f, 0f).AddComponent<tk2dTextMesh>();
+                return Made;
+            case PoolTag.HighScorebanner:
+                Made = SpriteTemplate("HighScorebanner", GameGUI, "GamePlayHighScoreBar_300_40", true);
+                Made.AddComponent<HiScoreBarLogic>().Mesh = Child(Made, "Text", 0f, 0f).AddComponent<tk2dTextMesh>();
+                return Made;
+            case PoolTag.ScrubberListener:
+            case PoolTag.SprayListener:
+                // Placed at (0, 3.46), so the back button stands where the options button was.
+                Made = GUITemplate(Tag.ToString());
+                GameObject Back = Button(Made, "BackButton", -4.75f, 0f, "GamePlayBack_button_70_70");
+                if (Tag == PoolTag.ScrubberListener) { Made.AddComponent<ScrubberClickListener>().BackButton = Back; }
+                else { Made.AddComponent<SprayClickListener>().BackButton = Back; }
+                return Made;
+            case PoolTag.PowerHelper:
+            default:
+                // The power helper: a tap mark, the hand that taps and the banner that explains.
+                Made = GUITemplate("PowerHelper");
+                PowerHelperScreen Helper = Made.AddComponent<PowerHelperScreen>();
+                Helper.BackButton = Button(Made, "BackButton", -4.75f, 3.46f, "GamePlayBack_button_70_70");
+                Helper.Banner = Child(Made, "Banner", 0f, 1.5f).AddComponent<tk2dSprite>();
+                Helper.Banner.SetSprite(GameGUI, "PowerHelper_banner_600_100");
+                Helper.FirstClick = Child(Made, "FirstClick", 0f, -0.5f).AddComponent<tk2dSprite>();
+                Helper.FirstClick.SetSprite(GameGUI, "PowerHelper_click_100_100");
+                Helper.HandGraphic = Child(Made, "HandGraphic", 0.4f, -0.9f).AddComponent<tk2dSprite>();
+                Helper.HandGraphic.SetSprite(GameGUI, "PowerHelper_hand_100_100");
+                return Made;
+        }
+    }
+
+    /// <summary>
+    /// Reads Resources/Levels.xml into LegacyData and makes a level template under Prefabs for each
+    /// entry, in order: a LevelDataEntry set up with the entry's Index (zero-based, as LevelSelector
+    /// and WinScript expect), the stage's background (1 school for levels 1-10, 2 office, 3 hospital,
+    /// 4 restaurant), the target score, then its blocks, germs and janitors.
+    /// </summary>
+    List<GameObject> MakeLevels()
+    {
+        string Text = ((TextAsset)Resources.Load("Levels")).text;
+        LegacyData Data = (LegacyData)new XmlSerializer(typeof(LegacyData)).Deserialize(new StringReader(Text));
+        List<GameObject> Levels = new List<GameObject>();
+        foreach (LegacyDataEntry Entry in Data.Entries)
+        {
+            // Under Prefabs before the component is added, so the template never runs.
+            LevelDataEntry Level = Template("Level" + (Entry.Index + 1)).AddComponent<LevelDataEntry>();
+            Level.Setup(Entry.Index);
+            Level.BGType = Entry.Index / 10 + 1;
+            Level.TargetScore = Entry.TargetScore;
+            foreach (BlockEntry Block in Entry.Blocks)
+            {
+                Level.AddBlock(Block.X, Block.Y, Block.Rotation, Block.BlockType, Block.Width, Block.Height);
+            }
+            foreach (GermEntry Germ in Entry.Germs)
+            {
+                Level.AddGerm(Germ.X, Germ.Y, Germ.Rotation, Germ.GermType);
+            }
+            foreach (int Janitor in Entry.Janitors)
+            {
+                Level.AddJanitor(Janitor);
+            }
+            Levels.Add(Level.gameObject);
+        }
+        return Levels;
+    }
+
+    /// <summary>
+    /// The screens' sprites, added to GameGUI.
+    /// </summary>
+    static readonly string[] ScreenGUISprites = { "Screen_board_800_600", "Screen_back_button_100_100",
+        "WinScreen_newhighscore_300_80", "ScorePlunger1", "ScorePlunger_off", "WinParticle_20_20",
+        "Screen_levelselect_button_100_100", "Screen_next_button_100_100", "Screen_replay_button_100_100",
+        "Screen_facebook_button_100_100", "Screen_leaderboard_button_100_100", "Options_resume_button_300_80",
+        "Options_restart_button_300_80", "Options_levelselect_button_300_80", "Options_leaderboard_button_300_80",
+        "Help_hand_100_100", "Help_tap_100_100", "Help_particle_30_30", "Shop_spray_button_200_200",
+        "Shop_scrubber_button_200_200" };
+
+    /// <summary>
+    /// A screen's template: a board on the GUI layer at the centre of the GUI camera.
+    /// </summary>
+    GameObject ScreenBoard(string Name)
+    {
+        GameObject Made = GUITemplate(Name);
+        Made.AddComponent<tk2dSprite>().SetSprite(GameGUI, "Screen_board_800_600");
+        return Made;
+    }
+
+    /// <summary>
+    /// A child text that a script writes.
+    /// </summary>
+    tk2dTextMesh ScreenText(GameObject Parent, string Name, float X, float Y)
+    {
+        return Child(Parent, Name, X, Y).AddComponent<tk2dTextMesh>();
+    }
+
+    /// <summary>
+    /// The template of one of the screens' pools.
+    /// </summary>
+    GameObject ScreenTemplate(PoolTag Tag)
+    {
+        GameObject Made;
+        switch (Tag)
+        {
+            case PoolTag.WinScreen:
+                // The particles burst at (0, 2) and (0.9, 2), where the second and third plungers stand.
+                Made = ScreenBoard("WinScreen");
+                WinScript Win = Made.AddComponent<WinScript>();
+                Win.Owner = Made;
+                Win.ScoreMesh = ScreenText(Made, "Score", 0f, 0.7f);
+                Win.NewHighScoreGraphic = Pic(Made, "NewHighScore", 0f, 1.3f, GameGUI, "WinScreen_newhighscore_300_80");
+                Pic(Made, "FirstPlunger", -0.9f, 2f, GameGUI, "ScorePlunger1");
+                Win.SecondPlunger = Pic(Made, "SecondPlunger", 0f, 2f, GameGUI, "ScorePlunger_off");
+                Win.ThirdPlunger = Pic(Made, "ThirdPlunger", 0.9f, 2f, GameGUI, "ScorePlunger_off");
+                Win.LevelSelectButton = Button(Made, "LevelSelectButton", -1.5f, -1f, "Screen_levelselect_button_100_100");
+                Win.ReplayLevelButton = Button(Made, "ReplayLevelButton", 0f, -1f, "Screen_replay_button_100_100");
+                Win.NextLevelButton = Button(Made, "NextLevelButton", 1.5f, -1f, "Screen_next_button_100_100");
+                Win.FacebookButton = Button(Made, "FacebookButton", -0.75f, -2.2f, "Screen_facebook_button_100_100");
+                Win.LeaderboardsButton = Button(Made, "LeaderboardsButton", 0.75f, -2.2f, "Screen_leaderboard_button_100_100");
+                // TipsHTTP picks one of the Tips collection's sprites.
+                Win.TipsArea = Tappable(Pic(Made, "TipsArea", 3.2f, -2.2f, Tips, "tip_0").gameObject);
+                Win.TipsArea.AddComponent<TipsHTTP>();
+                return Made;
+            case PoolTag.WinScreenParticle:
+                Made = GUITemplate("WinScreenParticle");
+                WinParticle Spark = Made.AddComponent<WinParticle>();
+                Spark.Sprite = Made.AddComponent<tk2dSprite>();
+                Spark.Sprite.SetSprite(GameGUI, "WinParticle_20_20");
+                Spark.TheTransform = Made.transform;
+                return Made;
+            case PoolTag.LoseScreen:
+                Made = ScreenBoard("LoseScreen");
+                LoseScript Lose = Made.AddComponent<LoseScript>();
+                Lose.Owner = Made;
+                Lose.LevelSelectButton = Button(Made, "LevelSelectButton", -1.5f, -1f, "Screen_levelselect_button_100_100");
+                Lose.ReplayLevelButton = Button(Made, "ReplayLevelButton", 1.5f, -1f, "Screen_replay_button_100_100");
+                Lose.FacebookButton = Button(Made, "FacebookButton", 0f, -2.2f, "Screen_facebook_button_100_100");
+                tk2dSprite Tip = Pic(Made, "Tip", 0f, 1f, Tips, "tip_0");
+                Tip.gameObject.AddComponent<TipsChooseScript>().Sprite = Tip;
+                return Made;
+            case PoolTag.OptionsMenu:
+                Made = ScreenBoard("OptionsMenu");
+                tk2dSprite Banner = Pic(Made, "StageBanner", 0f, 2.3f, GameGUI, "pause_stage1title");
+                Banner.gameObject.AddComponent<DisplayStageBanner>().Banner = Banner;
+                tk2dSprite Number = Pic(Made, "StageNumber", 0f, 1.4f, GameGUI, "level_selection_numbers_1");
+                Number.gameObject.AddComponent<DisplayStageNumber>().Number = Number;
+                Button(Made, "ResumeGameButton", 0f, 0.4f, "Options_resume_button_300_80").AddComponent<ResumeGameButton>().OptionsMenu = Made;
+                Button(Made, "RestartLevelButton", 0f, -0.6f, "Options_restart_button_300_80").AddComponent<RestartLevelButton>().TheOptionsMenu = Made;
+                Button(Made, "GoTolevelselectButton", 0f, -1.6f, "Options_levelselect_button_300_80").AddComponent<GoTolevelselectButton>().OptionsMenu = Made;
+                Button(Made, "ShowLeaderboardButton", 0f, -2.6f, "Options_leaderboard_button_300_80").AddComponent<ShowLeaderboardButton>().TheOptionsMenu = Made;
+                return Made;
+            case PoolTag.IAPMenu:
+                Made = ScreenBoard("IAPMenu");
+                IAPMenuLogic Shop = Made.AddComponent<IAPMenuLogic>();
+                Shop.BackButton = Button(Made, "BackButton", -4.75f, 3.46f, "Screen_back_button_100_100");
+                Shop.BuySprayButton = Button(Made, "BuySprayButton", -1.5f, 0.5f, "Shop_spray_button_200_200");
+                Shop.BuyScrubberButton = Button(Made, "BuyScrubberButton", 1.5f, 0.5f, "Shop_scrubber_button_200_200");
+                Shop.SprayCount = Pic(Made, "SprayCount", -1.5f, -1.1f, GameGUI, "PowerUp_0");
+                Shop.ScrubberCount = Pic(Made, "ScrubberCount", 1.5f, -1.1f, GameGUI, "PowerUp_0");
+                return Made;
+            case PoolTag.LeaderBoards:
+                Made = ScreenBoard("LeaderBoards");
+                LeaderboardsScript Rows = Made.AddComponent<LeaderboardsScript>();
+                Rows.BackButton = Button(Made, "BackButton", -4.75f, 3.46f, "Screen_back_button_100_100");
+                for (int i = 0; i < 5; i++)
+                {
+                    Rows.Names.Add(ScreenText(Made, "Name" + i, -1.5f, 2f - i * 0.8f));
+                    Rows.Scores.Add(ScreenText(Made, "Score" + i, 1.5f, 2f - i * 0.8f));
+                }
+                return Made;
+            default:
+                return HelpScreen(Tag);
+        }
+    }
+
+    /// <summary>
+    /// A help screen: the janitor of its colour (where its script starts it), the hand pulling it,
+    /// three particles along its flight to (-0.23, 0.37) and, but for red, the tap mark and the
+    /// special's pictures.
+    /// </summary>
+    GameObject HelpScreen(PoolTag Tag)
+    {
+        GameObject Made = ScreenBoard(Tag.ToString());
+        GameObject Back = Button(Made, "BackButton", -4.75f, 3.46f, "Screen_back_button_100_100");
+        string Colour = Tag.ToString().Substring(10).ToLower();
+        tk2dSprite Janitor = Pic(Made, "Janitor", -2.45f, -0.15f, Characters, Colour + "_janitor_blink_01");
+        tk2dSprite Hand = Pic(Made, "Hand", -2.33f, -1.05f, GameGUI, "Help_hand_100_100");
+        tk2dSprite[] Dots = new tk2dSprite[3];
+        for (int i = 0; i < 3; i++)
+        {
+            float T = 0.3f * (i + 1);
+            Dots[i] = Pic(Made, "Particle" + i, -3.45f + 3.22f * T, -0.15f + 0.52f * T, GameGUI, "Help_particle_30_30");
+        }
+        if (Tag == PoolTag.HelpScreenRed)
+        {
+            RedJanHelp Red = Made.AddComponent<RedJanHelp>();
+            Red.BackButton = Back;
+            Red.ParticleOne = Dots[0]; Red.ParticleTwo = Dots[1]; Red.ParticleThree = Dots[2];
+            Red.HandGraphic = Hand; Red.RedJanitorGraphic = Janitor;
+            Red.HandPosition = Hand.transform; Red.RedJanPosition = Janitor.transform;
+            return Made;
+        }
+        tk2dSprite Tap = Pic(Made, "Tap", 0.4f, 1f, GameGUI, "Help_tap_100_100");
+        if (Tag == PoolTag.HelpScreenBlue)
+        {
+            BlueJanHelp Blue = Made.AddComponent<BlueJanHelp>();
+            Blue.BackButton = Back;
+            Blue.ParticleOne = Dots[0]; Blue.ParticleTwo = Dots[1]; Blue.ParticleThree = Dots[2];
+            Blue.HandGraphic = Hand; Blue.BlueJanitorGraphic = Janitor; Blue.TapGraphic = Tap;
+            Blue.HandPosition = Hand.transform; Blue.BlueJanPosition = Janitor.transform;
+            // The split: two more blue janitors above and below the first.
+            Blue.JanSplitOne = Pic(Made, "JanSplitOne", 0.3f, 0.9f, Characters, "blue_janitor_blink_01");
+            Blue.JanSplitTwo = Pic(Made, "JanSplitTwo", 0.3f, -0.15f, Characters, "blue_janitor_blink_01");
+        }
+        else if (Tag == PoolTag.HelpScreenGreen)
+        {
+            GreenJanHelp Green = Made.AddComponent<GreenJanHelp>();
+            Green.BackButton = Back;
+            Green.ParticleOne = Dots[0]; Green.ParticleTwo = Dots[1]; Green.ParticleThree = Dots[2];
+            // Three more on its way back down to (-1.36, -0.55).
+            Green.ParticleFour = Pic(Made, "Particle3", -0.4f, 0.09f, GameGUI, "Help_particle_30_30");
+            Green.ParticleFive = Pic(Made, "Particle4", -0.81f, -0.18f, GameGUI, "Help_particle_30_30");
+            Green.ParticleSix = Pic(Made, "Particle5", -1.22f, -0.46f, GameGUI, "Help_particle_30_30");
+            Green.HandGraphic = Hand; Green.GreenJanitorGraphic = Janitor; Green.TapGraphic = Tap;
+            Green.HandPosition = Hand.transform; Green.GreenJanitorPosition = Janitor.transform;
+        }
+        else
+        {
+            YellowJanHelp Yellow = Made.AddComponent<YellowJanHelp>();
+            Yellow.BackButton = Back;
+            Yellow.ParticleOne = Dots[0]; Yellow.ParticleTwo = Dots[1]; Yellow.ParticleThree = Dots[2];
+            Yellow.HandGraphic = Hand; Yellow.YellowJanitorGraphic = Janitor; Yellow.TapGraphic = Tap;
+            Yellow.HandPosition = Hand.transform; Yellow.YellowJanitorPosition = Janitor.transform;
+            // The blitz: two shadows trailing behind the janitor.
+            Yellow.ShadowImageOne = Pic(Made, "ShadowImageOne", -0.73f, 0.29f, Characters, "yellow_janitor_blink_01");
+            Yellow.ShadowImageTwo = Pic(Made, "ShadowImageTwo", -1.23f, 0.21f, Characters, "yellow_janitor_blink_01");
+        }
+        return Made;
     }
 }

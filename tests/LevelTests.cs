@@ -46,15 +46,6 @@ public class LevelTests
 
 	static void TapTheSky() { Play.TapAt(512, 600); }
 
-	static string Printed(Action Act)
-	{
-		TextWriter Was = Console.Out;
-		StringWriter Out = new StringWriter();
-		Console.SetOut(Out);
-		try { Act(); } finally { Console.SetOut(Was); }
-		return Out.ToString();
-	}
-
 	[Fact]
 	public void TileOneStartsLevelOneAfterItsComic()
 	{
@@ -63,7 +54,7 @@ public class LevelTests
 		Play.Tap(Play.Find("School"));
 		Play.Wait(1.5f);
 		Play.Tap(Play.Find("Tile1"));
-		string Out = Printed(() => { Play.TapAt(512, 384); Play.Wait(2); });
+		string Out = Play.Printed(() => { Play.TapAt(512, 384); Play.Wait(2); });
 		Assert.Equal(0, M.LevelData.LevelNumber);
 		Assert.InRange(Out.IndexOf("[sound] Stinger_LevelStartFanfare"), 0, Out.IndexOf("[sound] Music_School"));
 		Assert.NotEmpty(M.LevelData.Blocks);
@@ -236,7 +227,7 @@ public class LevelTests
 		Level(Starting(typeof(BlueJanitor)));
 		Launch(-60, -40);
 		Play.Wait(0.2f);
-		string Out = Printed(() => Play.Tap(Play.Find("FENLERELButton(Clone)")));
+		string Out = Play.Printed(() => Play.Tap(Play.Find("FENLERELButton(Clone)")));
 		Assert.Contains("[url] http://www.sponsor-association.example", Out);
 		Assert.Equal(2, M.LevelData.Janitors.Count);
 	}
@@ -315,7 +306,7 @@ public class LevelTests
 	{
 		Level();
 		GameObject Button = Play.Find("SoundButton(Clone)");
-		string Out = Printed(() =>
+		string Out = Play.Printed(() =>
 		{
 			Play.Tap(Button);
 			Assert.Equal("GamePlayNoSound_button", Button.GetComponent<tk2dSprite>().CurrentSprite.name);

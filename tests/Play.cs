@@ -65,6 +65,18 @@ public static class Play
 	}
 
 	/// <summary>
+	/// What the game and the stand-ins print while Act runs.
+	/// </summary>
+	public static string Printed(Action Act)
+	{
+		TextWriter Was = Console.Out;
+		StringWriter Out = new StringWriter();
+		Console.SetOut(Out);
+		try { Act(); } finally { Console.SetOut(Was); }
+		return Out.ToString();
+	}
+
+	/// <summary>
 	/// As the example's drag: press, ten moves, release.
 	/// </summary>
 	public static void Drag(float X1, float Y1, float X2, float Y2)

@@ -65,15 +65,6 @@ public class ScreenTests
 		Play.Drag(P.x, P.y, P.x - 80, P.y - 40);
 	}
 
-	static string Printed(Action Act)
-	{
-		TextWriter Was = Console.Out;
-		StringWriter Out = new StringWriter();
-		Console.SetOut(Out);
-		try { Act(); } finally { Console.SetOut(Was); }
-		return Out.ToString();
-	}
-
 	static string Sprite(tk2dSprite S) { return S.CurrentSprite.name; }
 
 	[Fact]
@@ -81,7 +72,7 @@ public class ScreenTests
 	{
 		Level();
 		WinScript W = null;
-		Assert.Contains("[sound] Stinger_SuccessFanfare", Printed(() => W = Win()));
+		Assert.Contains("[sound] Stinger_SuccessFanfare", Play.Printed(() => W = Win()));
 		// One germ (500) and two janitors left (2 x 1000) against a target of 1600: three plungers.
 		Assert.Equal("2,500", W.ScoreMesh.text);
 		Assert.Equal("ScorePlunger2", Sprite(W.SecondPlunger));
@@ -157,7 +148,7 @@ public class ScreenTests
 	{
 		Level(12);
 		LoseScript L = null;
-		Assert.Contains("[sound] Stinger_FailureStinger", Printed(() => L = Lose()));
+		Assert.Contains("[sound] Stinger_FailureStinger", Play.Printed(() => L = Lose()));
 		Assert.Equal(GameState.GAME_LOST, M.TheGameState);
 		Play.Tap(L.ReplayLevelButton);
 		Play.Wait(2);
@@ -263,7 +254,7 @@ public class ScreenTests
 		Play.Tap(M.IAPButton);
 		IAPMenuLogic Shop = One<IAPMenuLogic>();
 		Assert.Equal(GameState.IN_OPTIONS, M.TheGameState);
-		Assert.Contains("[store] purchase aj.power.spray: not paid", Printed(() => Play.Tap(Shop.BuySprayButton)));
+		Assert.Contains("[store] purchase aj.power.spray: not paid", Play.Printed(() => Play.Tap(Shop.BuySprayButton)));
 		Assert.Equal(1, AllUserData.SprayCount);
 		Assert.Equal("pause_1", Sprite(Shop.SprayCount));
 		Play.Tap(Shop.BackButton);
@@ -285,7 +276,7 @@ public class ScreenTests
 			Assert.Equal("pause_2", Sprite(Shop.ScrubberCount));
 			Assert.Equal(2, ES2.Load<int>("ScrubberCount"));
 			AllUserData.ScrubberCount = 9;
-			Assert.DoesNotContain("[store]", Printed(() => Play.Tap(Shop.BuyScrubberButton)));
+			Assert.DoesNotContain("[store]", Play.Printed(() => Play.Tap(Shop.BuyScrubberButton)));
 			Assert.Equal(9, AllUserData.ScrubberCount);
 		}
 		finally { IAP.Pays = false; }
@@ -296,7 +287,7 @@ public class ScreenTests
 	{
 		Level();
 		WinScript W = Win();
-		Assert.Contains("I just got 2500 points in level 1, can you beat my score?", Printed(() => { Play.Tap(W.FacebookButton); Play.Wait(0.1f); }));
+		Assert.Contains("I just got 2500 points in level 1, can you beat my score?", Play.Printed(() => { Play.Tap(W.FacebookButton); Play.Wait(0.1f); }));
 	}
 
 	[Fact]
@@ -305,7 +296,7 @@ public class ScreenTests
 		Level();
 		AllUserData.MaxScoreForLevels[5] = 1000;
 		WinScript W = Win();
-		string Out = Printed(() => { Play.Tap(W.LeaderboardsButton); Play.Wait(0.5f); });
+		string Out = Play.Printed(() => { Play.Tap(W.LeaderboardsButton); Play.Wait(0.5f); });
 		Assert.Matches("login asking for email(.|\n)*reauthorize asking for publish_actions(.|\n)*post score 3500", Out);
 		LeaderboardsScript Board = LeaderboardsScript.Instance;
 		Assert.Equal("Player (me)", Board.Names[0].text);
@@ -317,6 +308,18 @@ public class ScreenTests
 		Play.Tap(Board.BackButton);
 		Assert.Null(LeaderboardsScript.Instance);
 		Assert.False(Board.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void LeaderboardLoggedInWithoutPublishRightsAsksForThemThenPosts()
+	{
+		Level();
+		WinScript W = Win();
+		FacebookCombo.loginWithReadPermissions(new[] { "email" });
+		Play.Wait(0.1f);
+		string Out = Play.Printed(() => { Play.Tap(W.LeaderboardsButton); Play.Wait(0.5f); });
+		Assert.DoesNotContain("login asking", Out);
+		Assert.Matches("reauthorize asking for publish_actions(.|\n)*post score 2500", Out);
 	}
 
 	[Fact]
@@ -382,7 +385,7 @@ public class ScreenTests
 		Body.gravityScale = 0f;
 		Body.velocity = new Vector2(1.5f, -2f);
 		Body.gameObject.AddComponent<VelocityLogger>();
-		Assert.Contains(new Vector2(1.5f, -2f).ToString(), Printed(() => Host.Frame()));
+		Assert.Contains(new Vector2(1.5f, -2f).ToString(), Play.Printed(() => Host.Frame()));
 		Body.gameObject.AddComponent<DontMove>();
 		Play.Wait(0.1f);
 		Assert.Equal(new Vector3(0f, -4.05f, 0f), Body.transform.position);
