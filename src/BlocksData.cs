@@ -772,7 +772,7 @@ public class BlocksData : MonoBehaviour
 		CollisionInformation collider = collision.gameObject.GetComponent<CollisionInformation>() ;
 		
 		if(collider != null) {
-			// Hits from the bird type deal no damage through this path, and unmovable blocks never
+			// Hits from a janitor deal no damage through this path, and unmovable blocks never
 			// take collision damage.
 			if(collider.BODYTYPE != BodyType.JANITOR && !Unmovable)	{
 				// Damage is the sum of both bodies' speeds scaled by 0.01, e.g. speeds 6 and 2
