@@ -11,7 +11,6 @@ namespace UnityEngine
         public float friction = 0.4f;
 
         public PhysicsMaterial2D() { }
-        public PhysicsMaterial2D(string name) { this.name = name; }
     }
 
     /// <summary>

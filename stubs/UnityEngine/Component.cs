@@ -1,5 +1,4 @@
 // Stand-in for Unity's UnityEngine.Component, Behaviour and MonoBehaviour (plain, Unity 4 semantics).
-using System;
 
 namespace UnityEngine
 {
@@ -12,19 +11,10 @@ namespace UnityEngine
 
         public GameObject gameObject { get { return go; } }
         public Transform transform { get { return go.transform; } }
-        public string tag { get { return go.tag; } set { go.tag = value; } }
 
         public T GetComponent<T>() { return go.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return go.GetComponent(type); }
-        public T[] GetComponents<T>() { return go.GetComponents<T>(); }
-        public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
-        public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive) { return go.GetComponentsInChildren<T>(includeInactive); }
 
         public Rigidbody2D rigidbody2D { get { return go.rigidbody2D; } }
-        public Collider2D collider2D { get { return go.collider2D; } }
-        public Renderer renderer { get { return go.renderer; } }
-        public Camera camera { get { return go.camera; } }
     }
 
     /// <summary>A component that can be enabled; toggling it on an active object sends OnEnable/OnDisable.</summary>

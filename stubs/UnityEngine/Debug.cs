@@ -9,10 +9,7 @@ namespace UnityEngine
         static void Print(object message) { Console.WriteLine(message == null ? "Null" : message.ToString()); }
 
         public static void Log(object message) { Print(message); }
-        public static void Log(object message, Object context) { Print(message); }
         public static void LogWarning(object message) { Print(message); }
-        public static void LogWarning(object message, Object context) { Print(message); }
         public static void LogError(object message) { Print(message); }
-        public static void LogError(object message, Object context) { Print(message); }
     }
 }

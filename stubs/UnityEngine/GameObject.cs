@@ -16,8 +16,6 @@ namespace UnityEngine
         public int layer;
         public string tag = "Untagged";
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name)
         {
             this.name = name;
@@ -64,17 +62,9 @@ namespace UnityEngine
             return null;
         }
 
-        public T[] GetComponents<T>() { return Scene.Collect<T>(this, false, true); }
-
         /// <summary>Depth first, this object first; only active objects are searched, as in Unity 4.</summary>
         public T GetComponentInChildren<T>() { T[] all = Scene.Collect<T>(this, true, false); return all.Length > 0 ? all[0] : default(T); }
-        public Component GetComponentInChildren(Type type) { Component[] all = Scene.Collect<Component>(this, true, false, type); return all.Length > 0 ? all[0] : null; }
-        public T[] GetComponentsInChildren<T>() { return Scene.Collect<T>(this, true, false); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive) { return Scene.Collect<T>(this, true, includeInactive); }
 
         public Rigidbody2D rigidbody2D { get { return GetComponent<Rigidbody2D>(); } }
-        public Collider2D collider2D { get { return GetComponent<Collider2D>(); } }
-        public Renderer renderer { get { return GetComponent<Renderer>(); } }
-        public Camera camera { get { return GetComponent<Camera>(); } }
     }
 }

@@ -8,13 +8,11 @@ namespace UnityEngine
     /// </summary>
     public static class Input
     {
-        static bool down, pressed, held, wasHeld;
+        static bool down, pressed, held;
         static Vector3 finger;
 
         public static Vector3 mousePosition { get { return finger; } }
         public static bool GetMouseButton(int button) { return button == 0 && held; }
-        public static bool GetMouseButtonDown(int button) { return button == 0 && held && !wasHeld; }
-        public static bool GetMouseButtonUp(int button) { return button == 0 && !held && wasHeld; }
 
         internal static void Press(float x, float y) { finger = new Vector3(x, y, 0); down = true; pressed = true; }
         internal static void Move(float x, float y) { finger = new Vector3(x, y, 0); }
@@ -22,11 +20,10 @@ namespace UnityEngine
 
         internal static void Advance()
         {
-            wasHeld = held;
             held = down || pressed;
             pressed = false;
         }
 
-        internal static void Reset() { down = pressed = held = wasHeld = false; finger = Vector3.zero; }
+        internal static void Reset() { down = pressed = held = false; finger = Vector3.zero; }
     }
 }

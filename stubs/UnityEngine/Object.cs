@@ -30,13 +30,6 @@ namespace UnityEngine
             Scene.doomed.Add(obj);
         }
 
-        public static void DestroyImmediate(Object obj)
-        {
-            if (obj == null) return;
-            Scene.DestroyNow(obj);
-            Scene.Compact();
-        }
-
         /// <summary>Does nothing: there are no scene loads.</summary>
         public static void DontDestroyOnLoad(Object target) { }
 
@@ -45,7 +38,6 @@ namespace UnityEngine
         /// component) to the scene root; references into the copied tree point at the copies.
         /// </summary>
         public static Object Instantiate(Object original) { return Scene.Clone(original, false, Vector3.zero, Quaternion.identity); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Scene.Clone(original, true, position, rotation); }
 
         internal Object ShallowCopy() { return (Object)MemberwiseClone(); }
 

@@ -11,7 +11,6 @@ namespace UnityEngine
     {
         public const int IgnoreRaycastLayer = 1 << 2;
         public const int DefaultRaycastLayers = ~IgnoreRaycastLayer;
-        public const int AllLayers = ~0;
 
         public static Vector2 gravity = new Vector2(0f, -9.81f);
 
@@ -38,8 +37,6 @@ namespace UnityEngine
             foreach (Collider2D c in Collider2D.All) if (c.Live && (layerMask & (1 << c.go.layer)) != 0 && c.OverlapCircle(point, radius)) hits.Add(c);
             return hits.ToArray();
         }
-
-        public static Collider2D[] OverlapPointAll(Vector2 point) { return OverlapPointAll(point, DefaultRaycastLayers); }
 
         public static Collider2D[] OverlapPointAll(Vector2 point, int layerMask)
         {

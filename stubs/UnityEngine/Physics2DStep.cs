@@ -204,8 +204,8 @@ namespace UnityEngine
                     continue;
                 }
                 string message = known ? "OnCollisionStay2D" : "OnCollisionEnter2D";
-                Send(k.a, message, Seen(k.b, k.a, -k.n, k.rel, k.point));
-                Send(k.b, message, Seen(k.a, k.b, k.n, -k.rel, k.point));
+                Send(k.a, message, Seen(k.b));
+                Send(k.b, message, Seen(k.a));
             }
 
             // Pairs no longer touching (or destroyed) are dropped; a body losing a solid contact wakes, as in Box2D.
@@ -241,11 +241,10 @@ namespace UnityEngine
             if (s.body != null && s.body.go != s.c.go) Scene.SendMessageToAll(s.body.go, message, arg);
         }
 
-        /// <summary>The contact as one side sees it: the other's collider and body, the normal pointing at this side.</summary>
-        static Collision2D Seen(Shape other, Shape self, Vector2 normal, Vector2 relative, Vector2 point)
+        /// <summary>The contact as one side sees it: the other's collider and body.</summary>
+        static Collision2D Seen(Shape other)
         {
-            ContactPoint2D cp = new ContactPoint2D { point = point, normal = normal, collider = other.c, otherCollider = self.c };
-            return new Collision2D { collider = other.c, rigidbody = other.body, contacts = new[] { cp }, relativeVelocity = relative };
+            return new Collision2D { collider = other.c, rigidbody = other.body };
         }
 
         /// <summary>The overlap of two shapes: normal from a to b, depth (negative when apart) and a contact point.</summary>

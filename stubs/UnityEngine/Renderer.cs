@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.Renderer and MeshRenderer (no drawing: what is shown, where, and in which order).
+// Stand-in for Unity's UnityEngine.Renderer and MeshRenderer (no drawing: only where it is).
 namespace UnityEngine
 {
     /// <summary>
@@ -7,8 +7,6 @@ namespace UnityEngine
     /// </summary>
     public class Renderer : Component
     {
-        public bool enabled { get; set; } = true;
-        public int sortingOrder { get; set; }
         public Bounds bounds { get; set; }
     }
 

@@ -52,8 +52,5 @@ namespace UnityEngine
         public void AddForce(Vector2 force) { this.force += force; asleep = false; }
         /// <summary>Stops the body (its velocities become zero, as in Box2D) until something wakes it.</summary>
         public void Sleep() { asleep = true; v = Vector2.zero; av = 0; }
-        public void WakeUp() { asleep = false; }
-        public bool IsSleeping() { return asleep; }
-        public bool IsAwake() { return !asleep; }
     }
 }

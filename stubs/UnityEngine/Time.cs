@@ -2,30 +2,26 @@
 namespace UnityEngine
 {
     /// <summary>
-    /// The frame clock. deltaTime = frame length x timeScale; realtimeSinceStartup and
-    /// unscaledDeltaTime keep counting while timeScale is 0.
+    /// The frame clock. deltaTime = frame length x timeScale; realtimeSinceStartup keeps
+    /// counting while timeScale is 0.
     /// </summary>
     public static class Time
     {
         public static float deltaTime { get; private set; }
-        public static float unscaledDeltaTime { get; private set; }
-        public static float time { get; private set; }
         public static float realtimeSinceStartup { get; private set; }
         public static int frameCount { get; private set; }
         public static float timeScale { get; set; } = 1f;
 
         internal static void Advance(float step)
         {
-            unscaledDeltaTime = step;
             deltaTime = step * timeScale;
-            time += deltaTime;
             realtimeSinceStartup += step;
             frameCount++;
         }
 
         internal static void Reset()
         {
-            deltaTime = unscaledDeltaTime = time = realtimeSinceStartup = 0;
+            deltaTime = realtimeSinceStartup = 0;
             frameCount = 0;
             timeScale = 1f;
         }

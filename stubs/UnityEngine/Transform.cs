@@ -19,9 +19,7 @@ namespace UnityEngine
         internal Transform() { }
 
         public Vector3 localPosition { get { return lp; } set { lp = value; } }
-        public Quaternion localRotation { get { return lr; } set { lr = value; } }
         public Vector3 localScale { get { return ls; } set { ls = value; } }
-        public Vector3 localEulerAngles { get { return lr.eulerAngles; } set { lr = Quaternion.Euler(value); } }
 
         public Vector3 position
         {
@@ -35,10 +33,7 @@ namespace UnityEngine
             set { lr = p == null ? value : Quaternion.Inverse(p.rotation) * value; }
         }
 
-        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
         public Vector3 lossyScale { get { return p == null ? ls : Vector3.Scale(p.lossyScale, ls); } }
-        public Vector3 right { get { return rotation * Vector3.right; } }
-        public Vector3 up { get { return rotation * Vector3.up; } }
 
         /// <summary>A local point to world space.</summary>
         public Vector3 TransformPoint(Vector3 point)
@@ -57,7 +52,6 @@ namespace UnityEngine
         static float Div(float a, float b) { return b == 0 ? 0 : a / b; }
 
         public Transform parent { get { return p; } set { SetParent(value, true); } }
-        public void SetParent(Transform parent) { SetParent(parent, true); }
 
         /// <summary>
         /// With worldPositionStays the world position, rotation and scale are kept. An object that
@@ -92,6 +86,5 @@ namespace UnityEngine
 
         /// <summary>Rotates around the object's own axes by Euler angles in degrees.</summary>
         public void Rotate(Vector3 eulerAngles) { lr = lr * Quaternion.Euler(eulerAngles); }
-        public void Rotate(float xAngle, float yAngle, float zAngle) { Rotate(new Vector3(xAngle, yAngle, zAngle)); }
     }
 }

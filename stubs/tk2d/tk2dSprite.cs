@@ -20,11 +20,6 @@ public class tk2dSprite : MonoBehaviour
     int id;
     Vector3 spriteScale = Vector3.one;
 
-    public tk2dSpriteCollectionData Collection
-    {
-        get { return collection; }
-    }
-
     /// <summary>
     /// The shown sprite (its name), or null before any SetSprite.
     /// </summary>
