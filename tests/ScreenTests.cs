@@ -81,6 +81,7 @@ public class ScreenTests
 		Assert.Equal(2, AllUserData.UnlockedLevels);
 		Assert.Equal(2500, AllUserData.MaxScoreForLevels[0]);
 		Assert.Equal(3, AllUserData.PlungerCountForLevels[0]);
+		Assert.Contains("[url] http://www.cleaning-association.example/", Play.Printed(() => Play.Tap(W.TipsArea)));
 		Play.Tap(W.NextLevelButton);
 		Play.Wait(1);
 		Assert.True(W == null);
