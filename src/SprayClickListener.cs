@@ -9,7 +9,7 @@ public class SprayClickListener : MonoBehaviour {
 	void OnEnable()
 	{
 		EasyTouch.On_SimpleTap += EasyTouch_On_SimpleTap;
-		// The state before using a power is kept and restored after the spray is used.
+		// The state before using a power is kept and restored after the spray is used or cancelled.
 		LastState = GamePlayManager.Instance.TheGameState;
 		GamePlayManager.Instance.TheGameState = GameState.USING_POWER;
 	}
@@ -39,6 +39,7 @@ public class SprayClickListener : MonoBehaviour {
 	
 	private void Cancel()
 	{
+		GamePlayManager.Instance.TheGameState = LastState;
 		GamePlayManager.Instance.CreateAllGUI();
 		Destroy(gameObject);
 	}

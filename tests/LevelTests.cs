@@ -275,6 +275,19 @@ public class LevelTests
 	}
 
 	[Fact]
+	public void BackingOutOfTheSprayLeavesTheSpecialsFiring()
+	{
+		Level(Starting(typeof(YellowJanitor)));
+		Play.Tap(Play.Find("sprayButton(Clone)"));
+		Play.Tap(UnityEngine.Object.FindObjectOfType<PowerHelperScreen>().BackButton);
+		Play.Tap(UnityEngine.Object.FindObjectOfType<SprayClickListener>().BackButton);
+		BaseJanitor J = Launch(-60, -40);
+		Play.Wait(0.2f);
+		TapTheSky();
+		Assert.Equal(12f, J.Body.velocity.magnitude, 3);
+	}
+
+	[Fact]
 	public void TheSprayReachesOnlyBodiesWithin1_2()
 	{
 		Level(GermOnTheFloor);
