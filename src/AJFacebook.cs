@@ -10,6 +10,8 @@ public class AJFacebook : MonoBehaviour {
 
     public static int BestScore = 0;
     static System.Action OnLoginSuccessAction;
+    static System.Action OnLoginToPostAction;
+    static System.Action OnPublishGrantedAction;
     static System.Action<Dictionary<string, object>> OnDialogCompletion;
 	public static string CurrentId = string.Empty;
 	public static string Username = string.Empty;
@@ -39,16 +41,17 @@ public class AJFacebook : MonoBehaviour {
         {
             string[] permissions = new string[] { "email" };
             FacebookCombo.loginWithReadPermissions(permissions);
-            // Each call adds another handler and none is removed, so repeated logins request
-            // publish rights repeatedly.
-            FacebookManager.sessionOpenedEvent += () =>
+            // One handler at a time, which removes itself when the session opens.
+            FacebookManager.sessionOpenedEvent -= OnLoginSuccessAction;
+            OnLoginSuccessAction = () =>
             {
+                FacebookManager.sessionOpenedEvent -= OnLoginSuccessAction;
                 string[] permissions2 = new string[] { "publish_actions" };
 
                 FacebookCombo.reauthorizeWithPublishPermissions(permissions2, FacebookSessionDefaultAudience.Everyone);
 
             };
-
+            FacebookManager.sessionOpenedEvent += OnLoginSuccessAction;
             
         }
     }
@@ -78,19 +81,25 @@ public class AJFacebook : MonoBehaviour {
 
             string[] permissions = new string[] { "email" };
             // Handlers are attached before loginWithReadPermissions so the open event cannot fire
-            // ahead of them; they stay attached, so a later login or reauthorization posts this
-            // score again.
-            FacebookManager.sessionOpenedEvent += () =>
+            // ahead of them; each replaces one still waiting and removes itself when it runs, so
+            // only the latest score is posted, once.
+            FacebookManager.sessionOpenedEvent -= OnLoginToPostAction;
+            OnLoginToPostAction = () =>
             {
+                FacebookManager.sessionOpenedEvent -= OnLoginToPostAction;
                 Debug.Log("LOGIN SUCCEED, GETTING EXTRA PERMISSIONS");
-                FacebookManager.reauthorizationSucceededEvent += () => {
+                FacebookManager.reauthorizationSucceededEvent -= OnPublishGrantedAction;
+                OnPublishGrantedAction = () => {
+                    FacebookManager.reauthorizationSucceededEvent -= OnPublishGrantedAction;
                     Debug.Log("REAUTHORIZATION DONE");
                     Facebook.instance.postScore(ScoreToPost, PostScoreCallBack);
                 };
+                FacebookManager.reauthorizationSucceededEvent += OnPublishGrantedAction;
                 string[] permissions2 = new string[] { "publish_actions" };
 
                 FacebookCombo.reauthorizeWithPublishPermissions(permissions2, FacebookSessionDefaultAudience.Everyone);
             };
+            FacebookManager.sessionOpenedEvent += OnLoginToPostAction;
             FacebookCombo.loginWithReadPermissions(permissions);
             // The score is posted from the handler after reauthorization, never directly on this
             // path.
@@ -117,12 +126,16 @@ public class AJFacebook : MonoBehaviour {
         }
         else {
             Debug.Log("DIDNT HAVE PERMISSIONS, GETTING PERMISSIONS AND THEN POSTING SCORE");
-            // Attached before the reauthorize call so a success reported at once is not missed.
-            FacebookManager.reauthorizationSucceededEvent += () =>
+            // Attached before the reauthorize call so a success reported at once is not missed;
+            // it replaces one still waiting and removes itself when it runs.
+            FacebookManager.reauthorizationSucceededEvent -= OnPublishGrantedAction;
+            OnPublishGrantedAction = () =>
             {
+                FacebookManager.reauthorizationSucceededEvent -= OnPublishGrantedAction;
                 Debug.Log("PERMISSIONS GRANTED, POSTING SCORE");
                 Facebook.instance.postScore(ScoreToPost, PostScoreCallBack);
             };
+            FacebookManager.reauthorizationSucceededEvent += OnPublishGrantedAction;
             string[] permissions = new string[] { "publish_actions" };
 
             FacebookCombo.reauthorizeWithPublishPermissions(permissions, FacebookSessionDefaultAudience.Everyone);
@@ -144,11 +157,13 @@ public class AJFacebook : MonoBehaviour {
     //SHARE SCORE TO FACEBOOK
     public void ShareScoreToFacebook(int Score, int Level)
     {
-        // Only logs; another handler is added on every share.
-        FacebookManager.shareDialogSucceededEvent += (Dictionary<string, object> x) =>
+        // Only logs; it replaces the handler of an earlier share.
+        FacebookManager.shareDialogSucceededEvent -= OnDialogCompletion;
+        OnDialogCompletion = (Dictionary<string, object> x) =>
         {
             Debug.Log("DIALOG COMPLETED");
         };
+        FacebookManager.shareDialogSucceededEvent += OnDialogCompletion;
         Debug.Log("SHARING THE POST");
 
         Dictionary<string, object> options = new Dictionary<string,object>(){
@@ -257,8 +272,8 @@ public class AJFacebook : MonoBehaviour {
     }
 
     /// <summary>
-    /// Expects at least one entry in "data"; a null result, a missing key or an empty array throws
-    /// here and the leaderboard is not requested.
+    /// Reads the first entry in "data"; a failed request, or no entry, as for a player with no
+    /// score yet, goes straight on to the leaderboard.
     /// </summary>
     void OnGetScoreComplete(string error, object result)
     {
@@ -268,7 +283,12 @@ public class AJFacebook : MonoBehaviour {
         Debug.Log("Error: " + error);
 
         Prime31.JsonObject dataDict = result as Prime31.JsonObject;
-        Prime31.JsonArray scoreData = dataDict["data"] as Prime31.JsonArray;
+        Prime31.JsonArray scoreData = dataDict != null && dataDict.ContainsKey("data") ? dataDict["data"] as Prime31.JsonArray : null;
+        if (error != null || scoreData == null || scoreData.Count == 0)
+        {
+            GetLeaderBoard();
+            return;
+        }
         //first item
         Prime31.JsonObject mydata_1 = scoreData[0] as Prime31.JsonObject;
         //user object

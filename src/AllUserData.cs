@@ -82,12 +82,11 @@ public class AllUserData : MonoBehaviour
         if (FromThisLevel + 1 == UnlockedLevels)
         {
             UnlockedLevels++;
-            // Saves before the clamp, so a value one above LevelTotal can be stored.
-            Instance.Save();
             if (UnlockedLevels > LevelTotal)
             {
                 UnlockedLevels = LevelTotal;
             }
+            Instance.Save();
         }
     }
     public static int GetAllScoresAdded() {

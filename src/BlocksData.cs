@@ -625,9 +625,8 @@ public class BlocksData : MonoBehaviour
 	{
 		if(!Unmovable)
 		{
-			// This also zeroes every negative angular velocity, since only the signed value is
-			// compared, not its magnitude.
-			if(Body.angularVelocity < 0.05f)
+			// A spin slower than 0.05 either way is stopped.
+			if(Mathf.Abs(Body.angularVelocity) < 0.05f)
 				Body.angularVelocity = 0 ;
 		}
 		else {

@@ -380,7 +380,8 @@ public class ExtendedBaseJanitor : BaseJanitor
             return;
         }
         ElasedTime += Time.deltaTime;
-        RueMath.MultiPointInterpolation(ref Position,ElasedTime,StartPosition,MidPoint,TargetPosition);
+        // StartPosition already holds the offset that the line below adds.
+        RueMath.MultiPointInterpolation(ref Position,ElasedTime,StartPosition - offset,MidPoint,TargetPosition);
         TheTransform.position = Position + offset;
 
         if (ElasedTime >= 1)

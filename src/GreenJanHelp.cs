@@ -97,7 +97,7 @@ public class GreenJanHelp : MonoBehaviour
 				}
 				break;
 			case 3:
-				ElapsedTime++;
+				ElapsedTime += RueTimer.RealTimeDeltaTime;
 				TapGraphic.color = Color.white;
 				if(ElapsedTime >= 1)
 				{

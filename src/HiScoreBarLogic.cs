@@ -24,14 +24,14 @@ public class HiScoreBarLogic : MonoBehaviour
             // GamePlayManager.Instance has its LevelData by then.
             MaxHi       = AllUserData.GetCurrentMaxScore(GamePlayManager.Instance.LevelData.LevelNumber);
 
-            // The format "0,0" would print 0 as "00", so zero is written out directly.
+            // Zero is written out directly.
             if (MaxHi == 0)
             {
                 Mesh.text = "0";
             }
             else
             {
-                Mesh.text = MaxHi.ToString("0,0", CultureInfo.InvariantCulture);
+                Mesh.text = MaxHi.ToString("#,0", CultureInfo.InvariantCulture);
             }
         }
 	}

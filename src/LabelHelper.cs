@@ -27,6 +27,7 @@ public class LabelHelper
 		GUI.skin.label.richText = true;
 		// The skin flag does not reach a passed Style; it needs its own richText on, or the tags
 		// show as text.
+		Style.richText = true;
 		GUILayout.Label("<b><size=" + Size + ">" + Text + "</size></b>", Style);
 		GUI.color = Color.white;
 	}

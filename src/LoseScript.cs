@@ -14,8 +14,13 @@ public class LoseScript : MonoBehaviour {
 		GamePlayManager.Instance.TheSlingShot.CleanParticleStack();
 		RuePool.Create(PoolTag.LevelSelector);
 		Listening = true;
-		// This handler is added on every enable and never removed here.
+		// This handler is added on every enable and removed on disable.
 		EasyTouch.On_SimpleTap += EasyTouch_On_SimpleTap;
+	}
+
+	void OnDisable()
+	{
+		EasyTouch.On_SimpleTap -= EasyTouch_On_SimpleTap;
 	}
 
 	void EasyTouch_On_SimpleTap (Gesture gesture)

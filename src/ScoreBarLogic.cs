@@ -7,15 +7,16 @@ public class ScoreBarLogic : MonoBehaviour {
 	{
 		int Score = RueGlobal.GetValue(GlobalIntTag.CurrentLevelScore);
 
-		// The "0,0" format would show 0 as "00", so zero is written by hand.
+		// Zero is written by hand.
 		if(Score == 0)
 		{
 			Mesh.text = "0";
 		}
 		else
 		{
-			// Invariant culture keeps the group separator a comma, e.g. 12345 shows "12,345".
-			Mesh.text = Score.ToString("0,0", System.Globalization.CultureInfo.InvariantCulture);
+			// Invariant culture keeps the group separator a comma, e.g. 12345 shows "12,345" and 5
+			// shows "5".
+			Mesh.text = Score.ToString("#,0", System.Globalization.CultureInfo.InvariantCulture);
 		}
 	}
 

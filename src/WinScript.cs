@@ -255,16 +255,15 @@ public class WinScript : MonoBehaviour
 				}
 				break;
 			}
-			// "0,0" adds thousands separators and pads to at least two digits, e.g. 7200 becomes
-			// "7,200" and 5 becomes "05".
-			ScoreMesh.text = CurrentScore.ToString("0,0",CultureInfo.InvariantCulture);
+			// "#,0" adds thousands separators, e.g. 7200 becomes "7,200" and 5 stays "5".
+			ScoreMesh.text = CurrentScore.ToString("#,0",CultureInfo.InvariantCulture);
 		}else{
 			// Runs only once, after the count-up, so the high score is submitted a single time.
 			if(!Check){
 				Check = true;
 				// Forces the exact total, since the lerp may stop short of MaxScore.
 				CurrentScore = MaxScore;
-				ScoreMesh.text = CurrentScore.ToString("0,0",CultureInfo.InvariantCulture);
+				ScoreMesh.text = CurrentScore.ToString("#,0",CultureInfo.InvariantCulture);
 				// State + 1 is the number of plungers earned, from 1 to 3.
 				if(AllUserData.PassScore(CurrentScore, State + 1, GamePlayManager.Instance.LevelData.LevelNumber)){
 					NewHighScoreGraphic.color = Color.white;

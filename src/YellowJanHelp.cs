@@ -95,7 +95,7 @@ public class YellowJanHelp : MonoBehaviour
 				}
 				break;
 			case 3:
-				ElapsedTime++;
+				ElapsedTime += RueTimer.RealTimeDeltaTime;
 				TapGraphic.color = Color.white;
 				if(ElapsedTime >= 1.0f)
 				{

@@ -43,9 +43,10 @@ public class YellowJanitor : ExtendedBaseJanitor {
 		}
 		if(Blitz)
 		{
-			// Undoes the heavy blitz mass on each contact, e.g. 10000 becomes 10, so later
+			// Undoes the heavy blitz mass on the first contact, 10000 becomes 10, so later
 			// collisions no longer push like the blitz.
 			Body.mass *= 0.001f;
+			Blitz = false;
 		}
 		base.OV_OnCollisionWithSomething(Collided);
 	}

@@ -71,7 +71,12 @@ public class LevelTests
 	public void ADragLaunchesTheJanitorAndTheNextHopsOn()
 	{
 		Level();
+		Transform Next = M.LevelData.Janitors[1].transform;
+		float X = Next.position.x;
 		BaseJanitor J = Launch(-60, -40);
+		// The hop starts where the janitor stands.
+		Host.Frame();
+		Assert.InRange(Next.position.x - X, 0f, 0.1f);
 		Assert.Equal(JanitorState.FLYING, J.State);
 		Assert.True(J.Body.velocity.x > 0 && J.Body.velocity.y > 0);
 		Assert.Equal(J.transform, CameraControl.Instance.Target);
@@ -120,7 +125,7 @@ public class LevelTests
 		for(int i = 0; i < 180 && M.CurrentScore == 0; i++) { Host.Frame(); }
 		Host.Frame();
 		Assert.True(M.LevelData.Blocks.Count < 3);
-		Assert.Equal(M.CurrentScore.ToString("0,0", CultureInfo.InvariantCulture), Play.Find("ScoreBar(Clone)").GetComponentInChildren<tk2dTextMesh>().text);
+		Assert.Equal(M.CurrentScore.ToString("#,0", CultureInfo.InvariantCulture), Play.Find("ScoreBar(Clone)").GetComponentInChildren<tk2dTextMesh>().text);
 		Assert.Equal("1,234", Play.Find("HighScorebanner(Clone)").GetComponentInChildren<tk2dTextMesh>().text);
 	}
 
@@ -149,6 +154,16 @@ public class LevelTests
 		Host.Frame();
 		Assert.Equal(B.width * B.height * B.ScoreRate, M.CurrentScore);
 		Assert.DoesNotContain(B, M.LevelData.Blocks);
+	}
+
+	[Fact]
+	public void AMovableBlockKeepsABackwardSpin()
+	{
+		Level();
+		BlocksData B = M.LevelData.Blocks.Find(X => !X.Unmovable);
+		B.Body.angularVelocity = -2f;
+		Host.Frame();
+		Assert.True(B.Body.angularVelocity < -1f);
 	}
 
 	[Fact]
@@ -219,6 +234,11 @@ public class LevelTests
 		TapTheSky();
 		Assert.Equal(12f, J.Body.velocity.magnitude, 3);
 		Assert.Equal(10000f, J.Body.mass);
+		// The first contact, here the floor, ends the blitz; later ones leave the mass.
+		J.Body.velocity = new Vector2(0f, -12f);
+		for(int i = 0; i < 300 && J.State == JanitorState.FLYING; i++) { Host.Frame(); }
+		Play.Wait(0.3f);
+		Assert.Equal(10f, J.Body.mass, 3);
 	}
 
 	[Fact]

@@ -237,8 +237,8 @@ public class ScreenTests
 		Level(Colour: typeof(YellowJanitor));
 		Play.Tap(M.HelpButton);
 		YellowJanHelp Yellow = One<YellowJanHelp>();
-		// Its last step, shown from about 3 s on, lasts about 3 s of real time while the level is paused.
-		Play.Wait(7);
+		// Its last step, shown from about 4.5 s on, lasts about 3 s of real time while the level is paused.
+		Play.Wait(8);
 		Assert.NotEqual(4, Yellow.CurrentStep);
 		Play.Tap(Yellow.BackButton);
 		Launch();
@@ -309,6 +309,10 @@ public class ScreenTests
 		Play.Tap(Board.BackButton);
 		Assert.Null(LeaderboardsScript.Instance);
 		Assert.False(Board.gameObject.activeSelf);
+		// A later login asks for publish rights again and posts nothing.
+		Out = Play.Printed(() => { AJFacebook.Instance.LoginIntoFacebook(); Play.Wait(0.5f); });
+		Assert.Contains("reauthorization succeeded", Out);
+		Assert.DoesNotContain("post score", Out);
 	}
 
 	[Fact]
@@ -321,6 +325,9 @@ public class ScreenTests
 		string Out = Play.Printed(() => { Play.Tap(W.LeaderboardsButton); Play.Wait(0.5f); });
 		Assert.DoesNotContain("login asking", Out);
 		Assert.Matches("reauthorize asking for publish_actions(.|\n)*post score 2500", Out);
+		Out = Play.Printed(() => { AJFacebook.Instance.LoginIntoFacebook(); Play.Wait(0.5f); });
+		Assert.Contains("reauthorization succeeded", Out);
+		Assert.DoesNotContain("post score", Out);
 	}
 
 	[Fact]
@@ -346,6 +353,12 @@ public class ScreenTests
 			Answer.Invoke(AJFacebook.Instance, Bad);
 			Assert.Equal("Bob (me)", Board.Names[1].text);
 			Assert.Equal("900", Board.Scores[1].text);
+		}
+		// A failed score request, or no score yet, still asks for the leaderboard.
+		MethodInfo MyScore = typeof(AJFacebook).GetMethod("OnGetScoreComplete", BindingFlags.NonPublic | BindingFlags.Instance);
+		foreach(object[] None in new[] { new object[] { "error", null }, new object[] { null, new JsonObject { { "data", new JsonArray() } } } })
+		{
+			Assert.Contains("graph request GET /YOUR_FACEBOOK_APP_ID/scores", Play.Printed(() => MyScore.Invoke(AJFacebook.Instance, None)));
 		}
 	}
 
