@@ -133,7 +133,7 @@ public class GermsData : BaseEnemy {
 		if(Info != null){
 			// The other object must have a Rigidbody2D. Its mass counts twice: speed 4 and mass 2
 			// give 4*2*2 = 16, plus own speed 1, for a force of 17.
-			if(Info.BODYTYPE != 0){
+			if(Info.BODYTYPE != BodyType.JANITOR){
 				var v = Info.gameObject.GetComponent<Rigidbody2D>();
 				var Momentum = v.velocity.magnitude * v.mass;
 				var MyMomentum = Body.velocity.magnitude;
@@ -157,8 +157,7 @@ public class GermsData : BaseEnemy {
 				}
 				}
 			}else {
-				// A BODYTYPE 0 body always deals a flat 100, more than the 18 or 32 HP set in
-				// OnEnabled.
+				// A janitor always deals a flat 100, more than the 18 or 32 HP set in OnEnabled.
 				CollInfo.DamageReceiver(100);
 				switch(EnemyType){
 					case 0:
