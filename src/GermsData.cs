@@ -27,47 +27,47 @@ public class GermsData : BaseEnemy {
 			switch(Material){
 				case 0:
 					tk2dSpriteAnimator.AddComponent(gameObject, StartAJGame.Instance.CharacterAnimations, StartAJGame.Instance.CharacterAnimations.GetClipIdByName("Germ_Idle") );
-					var s = gameObject.AddComponent<CircleCollider2D>();
-					s.radius *= 0.75f;
-					s.center = new Vector2(.2f, -.25f);
-					s.sharedMaterial = StartAJGame.Instance.BlockMaterial;
-					var rb = gameObject.AddComponent<Rigidbody2D>();
-					rb.angularDrag = 0f;
-					rb.drag = 1;
-					rb.mass = 0.5f;
+					var germCollider = gameObject.AddComponent<CircleCollider2D>();
+					germCollider.radius *= 0.75f;
+					germCollider.center = new Vector2(.2f, -.25f);
+					germCollider.sharedMaterial = StartAJGame.Instance.BlockMaterial;
+					var germBody = gameObject.AddComponent<Rigidbody2D>();
+					germBody.angularDrag = 0f;
+					germBody.drag = 1;
+					germBody.mass = 0.5f;
 				break;
 				case 1:
 					tk2dSpriteAnimator.AddComponent(gameObject, StartAJGame.Instance.CharacterAnimations, StartAJGame.Instance.CharacterAnimations.GetClipIdByName("Dirt_Idle") );
-					var s2 = gameObject.AddComponent<CircleCollider2D>();
-					s2.radius *= 0.75f;
-					s2.center = new Vector2(.2f, -.25f);
-					s2.sharedMaterial = StartAJGame.Instance.BlockMaterial;
-					var rb3 = gameObject.AddComponent<Rigidbody2D>();
-					rb3.angularDrag = 0f;
-					rb3.drag = 1;
-					rb3.mass = 0.5f;
+					var dirtCollider = gameObject.AddComponent<CircleCollider2D>();
+					dirtCollider.radius *= 0.75f;
+					dirtCollider.center = new Vector2(.2f, -.25f);
+					dirtCollider.sharedMaterial = StartAJGame.Instance.BlockMaterial;
+					var dirtBody = gameObject.AddComponent<Rigidbody2D>();
+					dirtBody.angularDrag = 0f;
+					dirtBody.drag = 1;
+					dirtBody.mass = 0.5f;
 				break;
 				case 2:
 					tk2dSpriteAnimator.AddComponent(gameObject, StartAJGame.Instance.CharacterAnimations, StartAJGame.Instance.CharacterAnimations.GetClipIdByName("KingGerm_Idle") );
-					var s3 = gameObject.AddComponent<CircleCollider2D>();
-					s3.radius *= 0.75f;
-					s3.center = new Vector2(.2f, -.25f);
-					s3.sharedMaterial = StartAJGame.Instance.BlockMaterial;
-					var rb4 = gameObject.AddComponent<Rigidbody2D>();
-					rb4.angularDrag = 0f;
-					rb4.drag = 1;
-					rb4.mass = 0.5f;
+					var kingGermCollider = gameObject.AddComponent<CircleCollider2D>();
+					kingGermCollider.radius *= 0.75f;
+					kingGermCollider.center = new Vector2(.2f, -.25f);
+					kingGermCollider.sharedMaterial = StartAJGame.Instance.BlockMaterial;
+					var kingGermBody = gameObject.AddComponent<Rigidbody2D>();
+					kingGermBody.angularDrag = 0f;
+					kingGermBody.drag = 1;
+					kingGermBody.mass = 0.5f;
 				break;
 				case 3:
 					tk2dSpriteAnimator.AddComponent(gameObject, StartAJGame.Instance.CharacterAnimations, StartAJGame.Instance.CharacterAnimations.GetClipIdByName("KingDirt_Idle") );
-					var s5 = gameObject.AddComponent<CircleCollider2D>();
-					s5.radius *= 0.75f;
-					s5.center = new Vector2(.2f, -.25f);
-					s5.sharedMaterial = StartAJGame.Instance.BlockMaterial;
-					var rb5 = gameObject.AddComponent<Rigidbody2D>();
-					rb5.angularDrag = 0f;
-					rb5.drag = 1;
-					rb5.mass = 0.5f;
+					var kingDirtCollider = gameObject.AddComponent<CircleCollider2D>();
+					kingDirtCollider.radius *= 0.75f;
+					kingDirtCollider.center = new Vector2(.2f, -.25f);
+					kingDirtCollider.sharedMaterial = StartAJGame.Instance.BlockMaterial;
+					var kingDirtBody = gameObject.AddComponent<Rigidbody2D>();
+					kingDirtBody.angularDrag = 0f;
+					kingDirtBody.drag = 1;
+					kingDirtBody.mass = 0.5f;
 				break;
 			}
 	}
@@ -134,10 +134,10 @@ public class GermsData : BaseEnemy {
 			// The other object must have a Rigidbody2D. Its mass counts twice: speed 4 and mass 2
 			// give 4*2*2 = 16, plus own speed 1, for a force of 17.
 			if(Info.BODYTYPE != BodyType.JANITOR){
-				var v = Info.gameObject.GetComponent<Rigidbody2D>();
-				var Momentum = v.velocity.magnitude * v.mass;
+				var OtherBody = Info.gameObject.GetComponent<Rigidbody2D>();
+				var Momentum = OtherBody.velocity.magnitude * OtherBody.mass;
 				var MyMomentum = Body.velocity.magnitude;
-				var Force = (Momentum * v.mass) + MyMomentum;
+				var Force = (Momentum * OtherBody.mass) + MyMomentum;
 				CollInfo.DamageReceiver(Force);
 				// The hurt sound plays only for forces above 3; weaker hits still deal damage.
 				if(Force > 3){
