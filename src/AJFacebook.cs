@@ -290,18 +290,18 @@ public class AJFacebook : MonoBehaviour {
             return;
         }
         //first item
-        Prime31.JsonObject mydata_1 = scoreData[0] as Prime31.JsonObject;
+        Prime31.JsonObject scoreObject = scoreData[0] as Prime31.JsonObject;
         //user object
-        Prime31.JsonObject user = mydata_1["user"] as Prime31.JsonObject;
+        Prime31.JsonObject user = scoreObject["user"] as Prime31.JsonObject;
 
 
         //print types
-        Debug.Log(mydata_1["score"].GetType());
+        Debug.Log(scoreObject["score"].GetType());
         Debug.Log(user["id"].GetType());
         Debug.Log(user["name"].GetType());
 
         //set the details
-        long score = (long)mydata_1["score"];
+        long score = (long)scoreObject["score"];
         string id = user["id"] as string;
         string name = user["name"] as string;
         name = name.Split(' ')[0]; //getting the first name
