@@ -184,8 +184,7 @@ public class AJFacebook : MonoBehaviour {
     /// </summary>
     public void GetLeaderBoard() {
 
-        string Path = "/YOUR_FACEBOOK_APP_ID/scores";
-        Facebook.instance.graphRequest(Path, OnLeaderboardComplete);
+        Facebook.instance.graphRequest("/YOUR_FACEBOOK_APP_ID/scores", OnLeaderboardComplete);
 
     }
 
@@ -222,15 +221,13 @@ public class AJFacebook : MonoBehaviour {
         }
 
         int scoreLines = scoreData.Count;
-        int rankCounter = 0;
         Debug.Log(scoreLines);
 
         List<string> Name = new List<string>();
         List<string> Score = new List<string>();
         
 
-        // Entries are passed in the order the service returned them, with no sorting here;
-        // rankCounter stays unused.
+        // Entries are passed in the order the service returned them, with no sorting here.
         for (int i = 0; i < scoreLines; i++)
         {
             Debug.Log("ITERATING NUMBER: "+i);
@@ -250,10 +247,8 @@ public class AJFacebook : MonoBehaviour {
             {
                 name += " (me)";
             }
-            string tmpString = name;
-
             Score.Add(points.ToString());
-            Name.Add(tmpString);
+            Name.Add(name);
 
         }
         
@@ -267,8 +262,7 @@ public class AJFacebook : MonoBehaviour {
     }
     public void GetMyScore()
     {
-        string MyScore = "me/scores";
-        Facebook.instance.graphRequest(MyScore, HTTPVerb.GET , OnGetScoreComplete);
+        Facebook.instance.graphRequest("me/scores", HTTPVerb.GET , OnGetScoreComplete);
     }
 
     /// <summary>
