@@ -31,7 +31,7 @@ public class BlocksData : MonoBehaviour
 	/// </summary>
 	public void Setup(int Material, int width, int height)
 	{
-		Graphics = gameObject.AddComponent<tk2dSprite>() as tk2dSprite ;
+		Graphics = gameObject.AddComponent<tk2dSprite>() ;
 		Graphics.SetSprite(StartAJGame.Instance.Blocks, 0) ;
 		
 		// Material 3 ignores width and height and always uses the 160x160 art; material 4 uses the

@@ -134,7 +134,7 @@ public class BlueJanitor : ExtendedBaseJanitor
             Jan.FirstImpact     = false;
             if (c == 1)
             {
-                Jan.TheTransform.position   = TheTransform.position + (Vector3)Perpendicular* 0.5f;
+                Jan.TheTransform.position   = TheTransform.position + Perpendicular* 0.5f;
                 Jan.Body                    = ObjectJanitor.AddComponent<Rigidbody2D>();
                 Jan.Body.velocity           = Body.velocity + new Vector2(Perpendicular.x*0.5f,Perpendicular.y*0.5f) * 1.0f;
                 Jan.Body.gravityScale       = 0.5f;
@@ -143,7 +143,7 @@ public class BlueJanitor : ExtendedBaseJanitor
             }
             else
             {
-                Jan.TheTransform.position   = TheTransform.position + (Vector3)NegativePerpendicular * 0.5f;
+                Jan.TheTransform.position   = TheTransform.position + NegativePerpendicular * 0.5f;
                 Jan.Body                    = ObjectJanitor.AddComponent<Rigidbody2D>();
                 Jan.Body.velocity           = Body.velocity + new Vector2(NegativePerpendicular.x*0.5f,NegativePerpendicular.y*0.5f) * 1.0f;
                 Jan.Body.gravityScale       = 0.5f;
