@@ -291,7 +291,7 @@ public class FirstStageComic : MonoBehaviour
         }
         else
         {
-            var obj = RuePool.Create(PoolTag.LevelSelector);
+            RuePool.Create(PoolTag.LevelSelector);
             LevelSelector.SelectLevel(1);
             ParentObject.SetActive(false);
         }

@@ -224,7 +224,7 @@ public class FourthStageComic : MonoBehaviour
         }
         else
         {
-            var obj = RuePool.Create(PoolTag.LevelSelector);
+            RuePool.Create(PoolTag.LevelSelector);
             LevelSelector.SelectLevel(31);
             ParentObject.SetActive(false);
         }

@@ -60,10 +60,7 @@ public class LevelSelectTile : MonoBehaviour
             {
                 // Levels 1, 11, 21 and 31 open stages 1–4, so each stage holds ten levels and its
                 // comic plays before the first one.
-                var obj = RuePool.Create(PoolTag.ComicSchool);
-
-                var comic = obj.GetComponent<FirstStageComic>();
-                comic.SetupFromLevelSelect();
+                RuePool.Create(PoolTag.ComicSchool).GetComponent<FirstStageComic>().SetupFromLevelSelect();
                 // The destroy callback runs before DestroyInstance, so the drag screen's
                 // SelectorGone removes the select screen while the comic takes over.
                 LevelSelector.OnDestroyCallBack();
@@ -71,28 +68,19 @@ public class LevelSelectTile : MonoBehaviour
             }
             else if (LevelRepresenting == 11)
             {
-                var obj = RuePool.Create(PoolTag.ComicOffice);
-                
-                var comic = obj.GetComponent<SecondStageComic>();
-                comic.SetupFromLevelSelect();
+                RuePool.Create(PoolTag.ComicOffice).GetComponent<SecondStageComic>().SetupFromLevelSelect();
                 LevelSelector.OnDestroyCallBack();
                 LevelSelector.DestroyInstance();
             }
             else if (LevelRepresenting == 21)
             {
-                var obj = RuePool.Create(PoolTag.ComicHospital);
-                
-                var comic = obj.GetComponent<ThirdStageComic>();
-                comic.SetupFromLevelSelect();
+                RuePool.Create(PoolTag.ComicHospital).GetComponent<ThirdStageComic>().SetupFromLevelSelect();
                 LevelSelector.OnDestroyCallBack();
                 LevelSelector.DestroyInstance();
             }
             else if (LevelRepresenting == 31)
             {
-                var obj = RuePool.Create(PoolTag.ComicRestaurant);
-                
-                var comic = obj.GetComponent<FourthStageComic>();
-                comic.SetupFromLevelSelect();
+                RuePool.Create(PoolTag.ComicRestaurant).GetComponent<FourthStageComic>().SetupFromLevelSelect();
                 LevelSelector.OnDestroyCallBack();
                 LevelSelector.DestroyInstance();
             }

@@ -19,7 +19,7 @@ public class LevelSelectionDrag : MonoBehaviour
     {
         // Each time the screen is enabled it creates a selector and subscribes to its destroy
         // callback, so removing the selector also destroys this screen.
-        var selector = RuePool.Create(PoolTag.LevelSelector);
+        RuePool.Create(PoolTag.LevelSelector);
 
         // Register to destroy callback
         LevelSelector.OnDestroyCallBack += SelectorGone;

@@ -224,7 +224,7 @@ public class SecondStageComic : MonoBehaviour
         }
         else
         {
-            var obj = RuePool.Create(PoolTag.LevelSelector);
+            RuePool.Create(PoolTag.LevelSelector);
             LevelSelector.SelectLevel(11);
             ParentObject.SetActive(false);
         }

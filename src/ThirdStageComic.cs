@@ -224,7 +224,7 @@ public class ThirdStageComic : MonoBehaviour
         }
         else
         {
-            var obj = RuePool.Create(PoolTag.LevelSelector);
+            RuePool.Create(PoolTag.LevelSelector);
             LevelSelector.SelectLevel(21);
             ParentObject.SetActive(false);
         }

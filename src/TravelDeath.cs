@@ -19,9 +19,7 @@ public class TravelDeath : MonoBehaviour
 	
 	void Update () 
 	{
-	     Vector3 newPosition = (Direction * Speed) * Time.deltaTime + Position.position;
-
-		Position.position = newPosition;
+		Position.position = (Direction * Speed) * Time.deltaTime + Position.position;
 
 
 		AliveTime -= Time.deltaTime;
