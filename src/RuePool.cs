@@ -26,10 +26,10 @@ public class RuePool : MonoBehaviour
         for (int S = 0; S < Total; S++)
         {
             // A pool named "Bullet" gets a child called "BulletPool", which becomes its Bag.
-            GameObject LeParent = new GameObject(Pools[S].Name + "Pool");
-            Transform La = LeParent.transform;
-            La.parent = TheParent;
-            Pools[S].Bag = La;
+            GameObject BagObject = new GameObject(Pools[S].Name + "Pool");
+            Transform Bag = BagObject.transform;
+            Bag.parent = TheParent;
+            Pools[S].Bag = Bag;
             Pools[S].PreInstance();
         }
     }
