@@ -7,16 +7,16 @@ public class TipsHTTP : MonoBehaviour
 	//--------------//
 	
 	//Public State
-	public tk2dSprite TipsSpriteID;
+	public tk2dSprite TipsSprite;
 
 	//--------------//
 	// Init Methods //
 	//--------------//
 	private void OnEnable() 
 	{
-		TipsSpriteID = GetComponent<tk2dSprite>();
+		TipsSprite = GetComponent<tk2dSprite>();
 		
-		TipsSpriteID.SetSprite(RueMath.RandomRange(0, 19));
+		TipsSprite.SetSprite(RueMath.RandomRange(0, 19));
 		
 	
 		// Removed again in OnDisable, so re-enabling never adds a second handler.
@@ -29,7 +29,7 @@ public class TipsHTTP : MonoBehaviour
 		// page.
 		if(gesture.pickObject != null && gesture.pickObject == this.gameObject)
 		{
-		 	switch(TipsSpriteID.spriteId) 
+		 	switch(TipsSprite.spriteId) 
 			{
 				case 8:
 					 Application.OpenURL("http://www.cleaning-association.example/valuegraphic");
