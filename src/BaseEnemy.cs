@@ -13,11 +13,11 @@ public class BaseEnemy : MonoBehaviour
     public float    HP;
     public bool     FirstTick;
     public float    MaxHP;
-    public float    InvisibleTime;
+    public float    InvulnerableTime;
 
     void OnEnable () 
     {
-        InvisibleTime   = 0.5f;
+        InvulnerableTime = 0.5f;
         FirstTick       = true; // Stats are initialized on the first tick. To avoid an issue with MaxHP being set after this function has called.
         Body            = GetComponent<Rigidbody2D>();
         // A new CollisionInformation and BoxCollider2D are added on every enable, so re-enabling
@@ -70,9 +70,9 @@ public class BaseEnemy : MonoBehaviour
             return;
         }
 
-        InvisibleTime -= Time.deltaTime;
+        InvulnerableTime -= Time.deltaTime;
 
-        if (InvisibleTime > 0)
+        if (InvulnerableTime > 0)
         {
             HP = MaxHP;
             return;

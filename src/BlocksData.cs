@@ -5,7 +5,7 @@ public class BlocksData : MonoBehaviour
 	public LevelDataEntry Owner ;
 	public CollisionInformation Info ;
 	public Rigidbody2D Body ;
-	public float Invisible ;
+	public float InvulnerableTime ;
 	public bool Unmovable = false ;
 	private Vector2 OriginalPos = Vector2.zero ;
 	public int Max_ID ;
@@ -529,8 +529,8 @@ public class BlocksData : MonoBehaviour
 		//Save Transform
 		Position = this.transform ;
 		
-		//Set invisible
-		Invisible = 0.5f ;
+		//Set invulnerable time
+		InvulnerableTime = 0.5f ;
 			
 		//No Ticking for the first
 		FirstTick = true ;
@@ -648,11 +648,11 @@ public class BlocksData : MonoBehaviour
 			return ;
 		}
 		
-		//Decrease invisible
-		Invisible -= Time.deltaTime ;
+		//Decrease invulnerable time
+		InvulnerableTime -= Time.deltaTime ;
 		// While the spawn immunity lasts, health is refilled every tick, so damage taken during
 		// the first half second after enabling is discarded rather than stored.
-		if(Invisible > 0) {
+		if(InvulnerableTime > 0) {
 			HP = MaxHP ;
 			return ;
 		}

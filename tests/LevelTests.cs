@@ -257,7 +257,7 @@ public class LevelTests
 	{
 		Level();
 		// Kept immune, so that the shaking cannot end the level meanwhile.
-		M.LevelData.Germs.ForEach(G => G.InvisibleTime = 9f);
+		M.LevelData.Germs.ForEach(G => G.InvulnerableTime = 9f);
 		Play.Tap(Play.Find("scrubberbutton(Clone)"));
 		PowerHelperScreen Helper = UnityEngine.Object.FindObjectOfType<PowerHelperScreen>();
 		Assert.Equal(1, Helper.Origin);
