@@ -5,8 +5,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 5 to 8, 11, 12 and 15, a level of Levels.xml, through StartAJGame and the finger; then the
-/// rules they rest on.
+/// A level of Levels.xml through StartAJGame and the finger: the start, launches, damage and
+/// score, the specials, the scrubber, the spray and the sound; then the rules they rest on.
 /// </summary>
 public class LevelTests
 {

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 1 to 4, the menus, through StartAJGame and the finger: the stage select page, the level
+/// The menus, through StartAJGame and the finger: the stage select page, the level
 /// select screen and the comics; then the rules they rest on.
 /// </summary>
 public class MenuTests

@@ -6,8 +6,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 9, 10, 13, 14, 16, 18, 19, 20 and 22: the screens a level opens, the shop, sharing and
-/// progress, through StartAJGame, a level of Levels.xml and the finger; then the rules they rest on.
+/// The screens a level opens, the shop, sharing and progress, through StartAJGame, a level of
+/// Levels.xml and the finger; then the rules they rest on.
 /// </summary>
 public class ScreenTests
 {
