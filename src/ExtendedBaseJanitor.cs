@@ -10,7 +10,7 @@ public class ExtendedBaseJanitor : BaseJanitor
     protected Vector2       StartPosition;
     protected Vector2       TargetPosition;
     protected Vector2       MidPoint;
-    protected float         ElasedTime;
+    protected float         ElapsedTime;
     public CollisionInformation Info;
     protected bool              FirstImpact;
     protected float             InactiveTime;
@@ -37,7 +37,7 @@ public class ExtendedBaseJanitor : BaseJanitor
         FirstImpact     = false;
         gameObject.layer= LayerMask.NameToLayer("Janitors");
         AdvancingTowardsSlingShot = false;
-        ElasedTime = 0;
+        ElapsedTime = 0;
 
         GetComponent<tk2dSprite>().SortingOrder = 4;
         CircleCollider2D collider = GetComponent<CircleCollider2D>();
@@ -232,7 +232,7 @@ public class ExtendedBaseJanitor : BaseJanitor
     /// </summary>
     public override void OV_AdvanceOneStepTowardsSlingShot()
     {
-        ElasedTime = 0;
+        ElapsedTime = 0;
         SlingOrder--;
         if (SlingOrder == 0)
         {
@@ -324,12 +324,12 @@ public class ExtendedBaseJanitor : BaseJanitor
             }
             else
             {
-                ElasedTime += Time.deltaTime;
+                ElapsedTime += Time.deltaTime;
                 // Interpolation parameter runs from 0 to 1 over one second. At the end, the
                 // landing point becomes the new StartPosition.
-                RueMath.MultiPointInterpolation(ref Position,ElasedTime,StartPosition,MidPoint,TargetPosition);
+                RueMath.MultiPointInterpolation(ref Position,ElapsedTime,StartPosition,MidPoint,TargetPosition);
                 TheTransform.position = Position;
-                if (ElasedTime >= 1)
+                if (ElapsedTime >= 1)
                 {
                     AdvancingTowardsSlingShot = false;
                     StartPosition = TheTransform.position;
@@ -379,12 +379,12 @@ public class ExtendedBaseJanitor : BaseJanitor
         {
             return;
         }
-        ElasedTime += Time.deltaTime;
+        ElapsedTime += Time.deltaTime;
         // StartPosition already holds the offset that the line below adds.
-        RueMath.MultiPointInterpolation(ref Position,ElasedTime,StartPosition - offset,MidPoint,TargetPosition);
+        RueMath.MultiPointInterpolation(ref Position,ElapsedTime,StartPosition - offset,MidPoint,TargetPosition);
         TheTransform.position = Position + offset;
 
-        if (ElasedTime >= 1)
+        if (ElapsedTime >= 1)
         {
             TheSlingShot.AddCurrentlyHolding(this);
             State = JanitorState.DRAGGING_SLINGSHOT;
