@@ -10,7 +10,7 @@ public class LevelSelectionDrag : MonoBehaviour
     public int ToState;
     private float ElapsedTime;
 
-    Vector2 Start;
+    Vector2 SlideStart;
 
     /// <summary>
     /// Sets up on enable
@@ -25,7 +25,7 @@ public class LevelSelectionDrag : MonoBehaviour
         LevelSelector.OnDestroyCallBack += SelectorGone;
 
         // Center level selector.
-        Start = new Vector2(12.0f, 0.0f);
+        SlideStart = new Vector2(12.0f, 0.0f);
         InPosition = false;
 
         EasyTouch.On_Swipe += EasyTouch_On_Swipe;
@@ -57,7 +57,7 @@ public class LevelSelectionDrag : MonoBehaviour
                     ElapsedTime = 0.0f;
                     // Sliding from the current position lets a new move start smoothly wherever
                     // the last one stopped.
-                    Start = SectionHolder.position;
+                    SlideStart = SectionHolder.position;
                     InPosition = false;
                 }
             }
@@ -68,7 +68,7 @@ public class LevelSelectionDrag : MonoBehaviour
                 {
                     ++ToState;
                     ElapsedTime = 0.0f;
-                    Start = SectionHolder.position;
+                    SlideStart = SectionHolder.position;
                     InPosition = false;
                 }
             }
@@ -91,7 +91,7 @@ public class LevelSelectionDrag : MonoBehaviour
                 {
                     --ToState;
                     ElapsedTime = 0.0f;
-                    Start = SectionHolder.position;
+                    SlideStart = SectionHolder.position;
                     InPosition = false;
                 }
             }
@@ -102,7 +102,7 @@ public class LevelSelectionDrag : MonoBehaviour
                 {
                     ++ToState;
                     ElapsedTime = 0.0f;
-                    Start = SectionHolder.position;
+                    SlideStart = SectionHolder.position;
                     InPosition = false;
                 }
             }
@@ -135,19 +135,19 @@ public class LevelSelectionDrag : MonoBehaviour
             {
                 // Section targets follow x = -12*(ToState-1): 0, -12, -24, -36 for states 1–4; a
                 // value outside 1–4 moves nothing.
-                SectionHolder.position = RueMath.LerpSmoothBounce(Start, new Vector2(0.0f, 0.0f), ElapsedTime);
+                SectionHolder.position = RueMath.LerpSmoothBounce(SlideStart, new Vector2(0.0f, 0.0f), ElapsedTime);
             }
             else if (ToState == 2)
             {
-                SectionHolder.position = RueMath.LerpSmoothBounce(Start, new Vector2(-12.0f, 0.0f), ElapsedTime);
+                SectionHolder.position = RueMath.LerpSmoothBounce(SlideStart, new Vector2(-12.0f, 0.0f), ElapsedTime);
             }
             else if (ToState == 3)
             {
-                SectionHolder.position = RueMath.LerpSmoothBounce(Start, new Vector2(-24.0f, 0.0f), ElapsedTime);
+                SectionHolder.position = RueMath.LerpSmoothBounce(SlideStart, new Vector2(-24.0f, 0.0f), ElapsedTime);
             }
             else if (ToState == 4)
             {
-                SectionHolder.position = RueMath.LerpSmoothBounce(Start, new Vector2(-36.0f, 0.0f), ElapsedTime);
+                SectionHolder.position = RueMath.LerpSmoothBounce(SlideStart, new Vector2(-36.0f, 0.0f), ElapsedTime);
             }
 
             if (ElapsedTime >= 1.0f)
